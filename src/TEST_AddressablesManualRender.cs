@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or methods, so it adds no behaviour.
+/// </summary>
+public class TEST_AddressablesManualRender : MonoBehaviour
+{
+
+}

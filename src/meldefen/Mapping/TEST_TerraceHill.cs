@@ -1,0 +1,16 @@
+using UnityEngine;
+using Unity.Collections;
+using Unity.Collections.LowLevel.Unsafe;
+using Unity.Mathematics;
+using meldefen.Mapping.Markup.MapPaths;
+
+namespace meldefen.Mapping
+{
+	/// <summary>
+	/// Placeholder component with no behaviour.
+	/// </summary>
+	public class TEST_TerraceHill : MonoBehaviour
+	{
+
+	}
+}
