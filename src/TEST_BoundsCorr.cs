@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using meldefen;
 using meldefen.Math3d;
 
 public class TEST_BoundsCorr : MonoBehaviour

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
+using meldefen;
 using meldefen.Math3d;
 
 public class TEST_DrapeGrassPositions : MonoBehaviour

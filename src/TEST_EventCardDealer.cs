@@ -1,5 +1,4 @@
 using UnityEngine;
-using meldefen.Extensions;
 using meldefen.Regiments.GameModes;
 using System.Linq;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using meldefen.Math3d;
 using meldefen;
+using Math3d = meldefen.Math3d;
 
 public class TEST_PointFilter : MonoBehaviour
 {

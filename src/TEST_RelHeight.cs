@@ -1,5 +1,4 @@
 using meldefen;
-using meldefen.Physics;
 using UnityEngine;
 
 public class TEST_RelHeight : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEditor;
-using UnityEngine.SocialPlatforms;
 using System.Diagnostics;
 
 [ExecuteAlways]

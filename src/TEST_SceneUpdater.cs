@@ -1,5 +1,4 @@
 using UnityEngine;
-using meldefen.Regiments.Movement.Boids;
 
 /// <summary>
 /// A scene behaviour with an empty update, used for counting per-object overhead.

@@ -1,4 +1,3 @@
-using meldefen.Regiments.Movement.Boids;
 using System.Collections.Generic;
 using System.Linq;
 using Unity.Mathematics;

@@ -1,4 +1,3 @@
-using meldefen.Regiments.Movement.Boids;
 using Unity.Mathematics;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using meldefen.Mapping.GPPoints;
 using meldefen.Regiments;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace meldefen
 {

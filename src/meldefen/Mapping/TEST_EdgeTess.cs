@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.Rendering;
 using meldefen.Mapping.Markup.MapPaths;
-using meldefen.Mapping.RuntimePaths;
-using PolyTri;
-using Poly2Tri;
 using rnd = UnityEngine.Random;
 using meldefen.Mapping;
 

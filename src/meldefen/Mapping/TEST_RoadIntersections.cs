@@ -3,7 +3,6 @@ using UnityEngine.Rendering;
 using meldefen;
 using meldefen.Mapping.Markup.MapPaths;
 using meldefen.Mapping;
-using meldefen.Mapping.RuntimePaths;
 using meldefen.Mapping.PropAreaConstruction;
 
 namespace meldefen.Mapping

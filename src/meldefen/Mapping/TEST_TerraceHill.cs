@@ -1,6 +1,5 @@
 using UnityEngine;
 using Unity.Collections;
-using Unity.Collections.LowLevel.Unsafe;
 using Unity.Mathematics;
 using meldefen.Mapping.Markup.MapPaths;
 

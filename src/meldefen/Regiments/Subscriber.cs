@@ -1,4 +1,3 @@
-using meldefen.Regiments.Missions;
 using meldefen.Regiments.Platoons;
 using UnityEngine;
 using Random = UnityEngine.Random;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using meldefen;
-using meldefen.Regiments.Missions;
 using meldefen.Regiments.Platoons;
-using meldefen.Regiments.Utils;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -62,7 +60,7 @@ namespace meldefen.Regiments
             cullingGroup.SetBoundingSphereCount(spheres.Length);
 
             // Needs a registered main camera; otherwise the next line dereferences null.
-            cullingGroup.targetCamera = CameraMarkerManager.GetCamera(eCameraMarkers.Main);
+            cullingGroup.targetCamera = CameraMarkerManager.GetCamera(eCameraMarkers.MAIN);
             cullingGroup.SetDistanceReferencePoint(cullingGroup.targetCamera.transform);
             cullingGroup.SetBoundingDistances(distanceBands);
         }

@@ -1,8 +1,6 @@
 using UnityEngine;
-using meldefen.Regiments.Missions;
 using Random = UnityEngine.Random;
 using System.Linq;
-using PolyTri;
 using System;
 
 namespace meldefen.Regiments

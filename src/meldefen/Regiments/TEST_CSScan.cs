@@ -1,4 +1,3 @@
-using PolyTri;
 using UnityEngine;
 using UnityEngine.Rendering;
 

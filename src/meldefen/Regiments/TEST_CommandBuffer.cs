@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using meldefen.Regiments.Missions;
 using meldefen.Regiments.Platoons;
 using UnityEngine;
 using UnityEngine.Rendering;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Unity.Collections.LowLevel.Unsafe;
 using Unity.Collections;
 
 namespace meldefen.Regiments

@@ -1,8 +1,6 @@
 using meldefen.Regiments.Dismounts;
 using meldefen.Regiments.MissionScript;
 using meldefen.Regiments.Platoons;
-using meldefen.Regiments.Units.Behaviors;
-using meldefen.Utils;
 using UnityEngine;
 
 namespace meldefen.Regiments

@@ -35,7 +35,7 @@ public class TEST_GetCameraMRT : MonoBehaviour {
         int s = 512;
         // Drawn twice as wide as it is high: with s = 512 the rect is 1024x512, centred
         // horizontally.
-        GUI.DrawTexture( new Rect( sx - s/2, sy - s/2, s*2, s), rt, ScaleMode.StretchToFill, false  );
+        UnityEngine.GUI.DrawTexture( new Rect( sx - s/2, sy - s/2, s*2, s), rt, ScaleMode.StretchToFill, false  );
     }
 }
 }

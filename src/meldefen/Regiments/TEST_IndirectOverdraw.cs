@@ -4,12 +4,9 @@ using UnityEngine;
 
 using meldefen.Math3d;
 using meldefen.Mapping;
-using meldefen.Regiments.TerrainRendering;
 using meldefen.Mapping.TerrainRendering;
-using meldefen.Regiments.Mapping.TerrainRendering;
 
 using meldefen.Meshing;
-using meldefen.Math3d.Triangulation;
 using meldefen.Mapping.PropAreaConstruction;
 
 namespace meldefen.Regiments

@@ -2,14 +2,12 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using meldefen.Regiments.Assets;
 using meldefen.Regiments.Units.Rigging;
 using meldefen.Regiments.Platoons;
 
 using meldefen.Regiments.Zones;
 
 using meldefen.Mapping;
-using meldefen.ApparitionUI;
 
 namespace meldefen.Regiments {
 public class TEST_ModelPartFinder : MonoBehaviour {

@@ -7,7 +7,6 @@ using meldefen.Regiments.Zones;
 
 using UnityEngine;
 
-using meldefen.Regiments.Missions;
 
 namespace meldefen.Regiments
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using meldefen.Mapping;
 using meldefen;
 using meldefen.Mapping.PropAreaConstruction;
-using meldefen.Utils;
-using PolyTri;
 using Random = UnityEngine.Random;
 
 namespace meldefen.Mapping.PropAreaConstruction

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace meldefen.Meshing
+{
+	public static class MeshUtilities
+	{
+		/// <summary>How UVCoordinatesByBounds scales the two axes of the bounds.</summary>
+		public enum eAxisSizeMethod
+		{
+			/// <summary>Each axis over its own size: both run 0 to 1, the texture stretches.</summary>
+			Independent,
+			/// <summary>Both axes over the larger size: square texels, the shorter axis stops below 1.</summary>
+			Larger,
+			/// <summary>Both axes over the smaller size: square texels, the longer axis runs past 1.</summary>
+			Smaller
+		}
+
+		/// <summary>
+		/// Writes the blend into the vertex colors' alpha: 0 on the shape's outline (boundary and holes),
+		/// rising to 1 at |blendDistance| inside it. A zero distance leaves every vertex opaque.
+		/// </summary>
+		public static void AddBlendingToMesh( Mesh mesh, Vector3[] verts, Color[] colors, MShape shape, float blendDistance )
+		{
+			if( colors == null || colors.Length != verts.Length )
+				colors = Enumerable.Repeat( Color.white, verts.Length ).ToArray();
+
+			var rings = new List<MPath> { shape.boundaryPath };
+			if( shape.holes != null ) rings.AddRange( shape.holes );
+			var range = Mathf.Abs( blendDistance );
+
+			for( var i = 0; i < verts.Length; i++ )
+			{
+				var d = rings.Min( r => DistanceToRingXZ( r.points, verts[i] ) );
+				colors[i].a = range > 0 ? Mathf.Clamp01( d / range ) : 1f;
+			}
+
+			mesh.colors = colors;
+		}
+
+		/// <summary>Same vertices, triangles, normals, uvs and colors.</summary>
+		public static bool MeshesEqual( Mesh a, Mesh b )
+		{
+			if( ReferenceEquals( a, b ) ) return true;
+			if( a == null || b == null ) return false;
+			return a.vertices.SequenceEqual( b.vertices ) && a.triangles.SequenceEqual( b.triangles ) &&
+			       a.normals.SequenceEqual( b.normals ) && a.uv.SequenceEqual( b.uv ) && a.colors.SequenceEqual( b.colors );
+		}
+
+		/// <summary>UVs from the points' XZ bounds, (0,0) at the bounds' minimum corner.</summary>
+		public static Vector2[] UVCoordinatesByBounds( List<Vector3> points, eAxisSizeMethod method )
+		{
+			if( points.Count == 0 ) return new Vector2[0];
+			var min = new Vector2( points.Min( p => p.x ), points.Min( p => p.z ) );
+			var size = new Vector2( points.Max( p => p.x ), points.Max( p => p.z ) ) - min;
+			if( method == eAxisSizeMethod.Larger ) size = Vector2.one * Mathf.Max( size.x, size.y );
+			if( method == eAxisSizeMethod.Smaller ) size = Vector2.one * Mathf.Min( size.x, size.y );
+			size = new Vector2( Mathf.Max( size.x, 1e-6f ), Mathf.Max( size.y, 1e-6f ) );
+
+			return points.Select( p => new Vector2( ( p.x - min.x ) / size.x, ( p.z - min.y ) / size.y ) ).ToArray();
+		}
+
+		private static float DistanceToRingXZ( List<Vector3> ring, Vector3 p )
+		{
+			var best = float.MaxValue;
+			var q = new Vector2( p.x, p.z );
+			for( var i = 0; i < ring.Count; i++ )
+			{
+				var a = new Vector2( ring[i].x, ring[i].z );
+				var b = new Vector2( ring[( i + 1 ) % ring.Count].x, ring[( i + 1 ) % ring.Count].z );
+				var ab = b - a;
+				var t = ab.sqrMagnitude > 0 ? Mathf.Clamp01( Vector2.Dot( q - a, ab ) / ab.sqrMagnitude ) : 0;
+				best = Mathf.Min( best, Vector2.Distance( q, a + ab * t ) );
+			}
+			return best;
+		}
+	}
+}

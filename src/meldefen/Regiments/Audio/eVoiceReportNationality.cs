@@ -1,0 +1,7 @@
+namespace meldefen.Regiments.Audio
+{
+	public enum eVoiceReportNationality
+	{
+		US_ENG,
+	}
+}

@@ -1,0 +1,28 @@
+namespace meldefen.Regiments.InstancedDrawers
+{
+    /// <summary>
+    /// What a unit part renderer may draw: at which quality levels, in the normal pass, in the shadow pass.
+    /// </summary>
+    [System.Serializable]
+    public struct UnitDrawPermissions
+    {
+        public eUPRLODFlags lodFlags;
+        public bool drawNormal;
+        public bool drawShadows;
+
+        public UnitDrawPermissions(eUPRLODFlags lodFlags, bool drawNormal, bool drawShadows)
+        {
+            this.lodFlags = lodFlags;
+            this.drawNormal = drawNormal;
+            this.drawShadows = drawShadows;
+        }
+
+        /// <summary>
+        /// True when the normal pass may draw at one of the given quality levels.
+        /// </summary>
+        public bool Allows(eUPRLODFlags drawnLODs)
+        {
+            return drawNormal && (lodFlags & drawnLODs) != 0;
+        }
+    }
+}

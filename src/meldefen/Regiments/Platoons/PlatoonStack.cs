@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace meldefen.Regiments.Platoons
+{
+    /// <summary>
+    /// Platoons that act as one: a leader and the platoons following it.
+    /// </summary>
+    public class PlatoonStack
+    {
+        public PlatoonCore leader;
+        public List<PlatoonCore> platoons = new List<PlatoonCore>();
+
+        public PlatoonStack(PlatoonCore leader)
+        {
+            this.leader = leader;
+            platoons.Add(leader);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace meldefen.Regiments.PostBattleReports
+{
+    /// <summary> A moment of the battle, in game time. </summary>
+    public class TimeReport
+    {
+        public float gameTime;
+
+        public static TimeReport GetCurrentTimeReport()
+        {
+            return new TimeReport { gameTime = Time.time };
+        }
+
+        public override string ToString()
+        {
+            int s = Mathf.FloorToInt(gameTime);
+            return $"{s / 60:00}:{s % 60:00}";
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace meldefen.Regiments
+{
+	public enum eCanvasMarkers
+	{
+		NONE,
+		MENU,
+	}
+}

@@ -1,0 +1,7 @@
+namespace meldefen
+{
+	public enum eCameraMarkers
+	{
+		MAIN,
+	}
+}

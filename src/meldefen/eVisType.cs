@@ -1,0 +1,10 @@
+namespace meldefen
+{
+	/// <summary>
+	/// Where Visualizer draws.
+	/// </summary>
+	public enum eVisType
+	{
+		Gizmo
+	}
+}

@@ -1,0 +1,95 @@
+// Part of the stand-in for the Unity engine: the console (Debug) and the scene view's drawing (Gizmos, Handles).
+// Nothing is drawn: each call prints one line to standard output.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		static void Out(string line) => Console.Out.WriteLine(line);
+		static string Text(object message) => message == null ? "Null" : message.ToString();
+		public static void Log(object message) => Out(Text(message));
+		public static void Log(object message, Object context) => Out(Text(message));
+		public static void LogFormat(string format, params object[] args) => Out(string.Format(format, args));
+		public static void LogWarning(object message) => Out("Warning: " + Text(message));
+		public static void LogWarning(object message, Object context) => LogWarning(message);
+		public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+		public static void LogError(object message) => Out("Error: " + Text(message));
+		public static void LogError(object message, Object context) => LogError(message);
+		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+		public static void LogException(Exception e) => Out(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+		public static void Assert(bool condition, object message = null) { if (!condition) Out("Assertion failed: " + Text(message)); }
+		public static void DrawLine(Vector3 a, Vector3 b) => DrawLine(a, b, Color.white);
+		public static void DrawLine(Vector3 a, Vector3 b, Color color, float duration = 0) => Out("Debug.DrawLine " + a + " " + b + " " + color);
+		public static void DrawRay(Vector3 start, Vector3 dir) => DrawRay(start, dir, Color.white);
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) => Out("Debug.DrawRay " + start + " " + dir + " " + color);
+		public static void Break() { }
+	}
+
+	/// <summary>Gizmos in world space: the points printed have Gizmos.matrix applied.</summary>
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = Color.white;
+		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+
+		internal static void ResetState()
+		{
+			color = Color.white;
+			matrix = Matrix4x4.identity;
+		}
+
+		static Vector3 W(Vector3 p) => matrix.MultiplyPoint3x4(p);
+		static void Out(string what) => Console.Out.WriteLine("Gizmos." + what + " " + color);
+
+		public static void DrawLine(Vector3 from, Vector3 to) => Out("DrawLine " + W(from) + " " + W(to));
+		public static void DrawRay(Vector3 from, Vector3 direction) => Out("DrawRay " + W(from) + " " + matrix.MultiplyVector(direction));
+		public static void DrawRay(Ray r) => DrawRay(r.origin, r.direction);
+		public static void DrawSphere(Vector3 center, float radius) => Out("DrawSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
+		public static void DrawWireSphere(Vector3 center, float radius) => Out("DrawWireSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
+		public static void DrawCube(Vector3 center, Vector3 size) => Out("DrawCube " + W(center) + " " + size);
+		public static void DrawWireCube(Vector3 center, Vector3 size) => Out("DrawWireCube " + W(center) + " " + size);
+		public static void DrawIcon(Vector3 center, string name, bool allowScaling = true) => Out("DrawIcon " + W(center) + " " + name);
+		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) => Out("DrawMesh " + (mesh == null ? "null" : mesh.name) + " " + W(position));
+		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation) => DrawMesh(mesh, position, rotation, Vector3.one);
+		public static void DrawMesh(Mesh mesh, Vector3 position) => DrawMesh(mesh, position, Quaternion.identity, Vector3.one);
+		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) => Out("DrawWireMesh " + (mesh == null ? "null" : mesh.name) + " " + W(position));
+		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation) => DrawWireMesh(mesh, position, rotation, Vector3.one);
+		public static void DrawFrustum(Vector3 center, float fov, float maxRange, float minRange, float aspect) => Out("DrawFrustum " + W(center));
+	}
+
+	public class GUIStyle
+	{
+		public int fontSize;
+		public FontStyle fontStyle;
+		public TextAnchor alignment;
+		public GUIStyleState normal = new GUIStyleState();
+		public bool richText;
+		public Vector2 contentOffset;
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; normal = new GUIStyleState { textColor = other.normal.textColor }; }
+	}
+
+	public class GUIStyleState
+	{
+		public Color textColor = Color.black;
+	}
+
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+}
+
+namespace UnityEditor
+{
+	using UnityEngine;
+
+	/// <summary>The editor's scene-view handles: a label prints one line.</summary>
+	public static class Handles
+	{
+		public static Color color { get; set; } = Color.white;
+		public static void Label(Vector3 position, string text) => Console.Out.WriteLine("Handles.Label " + position + " \"" + text + "\"");
+		public static void Label(Vector3 position, string text, GUIStyle style) =>
+			Console.Out.WriteLine("Handles.Label " + position + " \"" + text + "\" size=" + style.fontSize + " " + style.normal.textColor +
+				(style.contentOffset.y != 0 ? " offset=" + style.contentOffset : ""));
+		public static void DrawLine(Vector3 a, Vector3 b) => Console.Out.WriteLine("Handles.DrawLine " + a + " " + b + " " + color);
+	}
+}

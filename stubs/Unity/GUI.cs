@@ -1,0 +1,32 @@
+// Part of the stand-in for the Unity engine: immediate-mode GUI and trails (each GUI call prints one line).
+namespace UnityEngine
+{
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+
+	public static class GUI
+	{
+		static string R(Rect r) => $"({r.x}, {r.y}, {r.width}, {r.height})";
+
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0)
+			=> Screenout.Line($"GUI.DrawTexture {R(position)} {Screenout.N(image)} {scaleMode}");
+
+		public static void Label(Rect position, string text) => Screenout.Line($"GUI.Label {R(position)} {text}");
+		public static void Box(Rect position, string text) => Screenout.Line($"GUI.Box {R(position)} {text}");
+
+		/// <summary>Draws the button; nobody clicks it, so it returns false.</summary>
+		public static bool Button(Rect position, string text)
+		{
+			Screenout.Line($"GUI.Button {R(position)} {text}");
+			return false;
+		}
+	}
+
+	/// <summary>Holds its settings; the stand-in keeps no trail points (nothing is drawn), so Clear has none to drop.</summary>
+	public class TrailRenderer : Renderer
+	{
+		public Color startColor = Color.white, endColor = Color.white;
+		public float time = 5f;
+		public bool emitting = true;
+		public void Clear() { }
+	}
+}

@@ -1,0 +1,240 @@
+// Part of the stand-in for the Unity engine: meshes, mesh components and renderers (data only, no drawing).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	/// <summary>Vertex data and submesh index lists. Arrays are copied in and out, as in Unity, so a clone made by
+	/// Object.Instantiate never shares data it could change with its source.</summary>
+	public class Mesh : Object
+	{
+		Vector3[] _vertices = new Vector3[0], _normals = new Vector3[0];
+		Vector4[] _tangents = new Vector4[0];
+		Color[] _colors = new Color[0];
+		Vector2[] _uv = new Vector2[0], _uv2 = new Vector2[0], _uv4 = new Vector2[0];
+		int[][] _subs = { new int[0] };
+
+		public Vector3[] vertices { get => Cp(_vertices); set => _vertices = Cp(value); }
+		public Vector3[] normals { get => Cp(_normals); set => _normals = Cp(value); }
+		public Vector4[] tangents { get => Cp(_tangents); set => _tangents = Cp(value); }
+		public Color[] colors { get => Cp(_colors); set => _colors = Cp(value); }
+		public Vector2[] uv { get => Cp(_uv); set => _uv = Cp(value); }
+		public Vector2[] uv2 { get => Cp(_uv2); set => _uv2 = Cp(value); }
+		public Vector2[] uv4 { get => Cp(_uv4); set => _uv4 = Cp(value); }
+		public Bounds bounds { get; set; }
+		public int vertexCount => _vertices.Length;
+
+		public int subMeshCount
+		{
+			get => _subs.Length;
+			set { var s = new int[Math.Max(1, value)][]; for (int i = 0; i < s.Length; i++) s[i] = i < _subs.Length ? _subs[i] : new int[0]; _subs = s; }
+		}
+
+		/// <summary>All submeshes' indices, one after the other; setting makes one submesh and recalculates the bounds.</summary>
+		public int[] triangles
+		{
+			get => _subs.SelectMany(s => s).ToArray();
+			set { _subs = new[] { Cp(value) }; RecalculateBounds(); }
+		}
+
+		static T[] Cp<T>(T[] a) => a == null ? new T[0] : (T[])a.Clone();
+
+		public uint GetIndexCount(int submesh) => (uint)_subs[submesh].Length;
+
+		public void SetTriangles(int[] triangles, int submesh, bool calculateBounds = true)
+		{
+			if (submesh >= _subs.Length) subMeshCount = submesh + 1;
+			var s = (int[][])_subs.Clone();
+			s[submesh] = Cp(triangles);
+			_subs = s;
+			if (calculateBounds) RecalculateBounds();
+		}
+
+		public void Clear(bool keepVertexLayout = true)
+		{
+			_vertices = _normals = new Vector3[0]; _tangents = new Vector4[0]; _colors = new Color[0];
+			_uv = _uv2 = _uv4 = new Vector2[0];
+			_subs = _subs.Select(s => new int[0]).ToArray();
+			bounds = default;
+		}
+
+		public void RecalculateBounds()
+		{
+			var b = new Bounds(_vertices.FirstOrDefault(), Vector3.zero);
+			foreach (var v in _vertices) b.Encapsulate(v);
+			bounds = b;
+		}
+
+		/// <summary>Each vertex normal is the normalised sum of its triangles' area-weighted face normals.</summary>
+		public void RecalculateNormals()
+		{
+			var n = new Vector3[_vertices.Length];
+			foreach (var s in _subs)
+				for (int i = 0; i + 2 < s.Length; i += 3)
+				{
+					var f = Vector3.Cross(_vertices[s[i + 1]] - _vertices[s[i]], _vertices[s[i + 2]] - _vertices[s[i]]);
+					n[s[i]] += f; n[s[i + 1]] += f; n[s[i + 2]] += f;
+				}
+			for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
+			_normals = n;
+		}
+
+		/// <summary>Tangents from the uv layout (w = handedness), orthogonalised against the normals.</summary>
+		public void RecalculateTangents()
+		{
+			int c = _vertices.Length;
+			if (_normals.Length != c) RecalculateNormals();
+			var uvs = _uv.Length == c ? _uv : new Vector2[c];
+			Vector3[] t = new Vector3[c], b = new Vector3[c];
+			foreach (var s in _subs)
+				for (int i = 0; i + 2 < s.Length; i += 3)
+				{
+					int a = s[i], d = s[i + 1], e = s[i + 2];
+					Vector3 e1 = _vertices[d] - _vertices[a], e2 = _vertices[e] - _vertices[a];
+					Vector2 w1 = uvs[d] - uvs[a], w2 = uvs[e] - uvs[a];
+					float det = w1.x * w2.y - w2.x * w1.y;
+					if (Mathf.Abs(det) < 1e-12f) continue;
+					float r = 1f / det;
+					var sd = (e1 * w2.y - e2 * w1.y) * r;
+					var td = (e2 * w1.x - e1 * w2.x) * r;
+					t[a] += sd; t[d] += sd; t[e] += sd;
+					b[a] += td; b[d] += td; b[e] += td;
+				}
+			var res = new Vector4[c];
+			for (int i = 0; i < c; i++)
+			{
+				var n = _normals[i];
+				var tt = (t[i] - n * Vector3.Dot(n, t[i])).normalized;
+				res[i] = new Vector4(tt.x, tt.y, tt.z, Vector3.Dot(Vector3.Cross(n, tt), b[i]) < 0f ? -1f : 1f);
+			}
+			_tangents = res;
+		}
+
+		/// <summary>Reorders the vertices in the order the triangles first use them (unused ones last) and remaps the indices.</summary>
+		public void Optimize()
+		{
+			var map = Enumerable.Repeat(-1, _vertices.Length).ToArray();
+			var order = new List<int>();
+			foreach (var s in _subs) foreach (var i in s) if (map[i] < 0) { map[i] = order.Count; order.Add(i); }
+			for (int i = 0; i < map.Length; i++) if (map[i] < 0) { map[i] = order.Count; order.Add(i); }
+			T[] R<T>(T[] a) => a.Length == map.Length ? order.Select(i => a[i]).ToArray() : a;
+			_vertices = R(_vertices); _normals = R(_normals); _tangents = R(_tangents); _colors = R(_colors);
+			_uv = R(_uv); _uv2 = R(_uv2); _uv4 = R(_uv4);
+			_subs = _subs.Select(s => s.Select(i => map[i]).ToArray()).ToArray();
+		}
+
+		/// <summary>Appends each instance's vertices (moved by its transform when useMatrices) and its chosen submesh.</summary>
+		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true, bool hasLightmapData = false)
+		{
+			var cs = combine.Where(c => c.mesh != null).ToArray();
+			Matrix4x4 M(CombineInstance c) => useMatrices ? c.transform : Matrix4x4.identity;
+			T[] Cat<T>(Func<Mesh, T[]> get, Func<CombineInstance, T, T> map, T fill) => !cs.Any(c => get(c.mesh).Length > 0) ? new T[0]
+				: cs.SelectMany(c => get(c.mesh).Length == c.mesh.vertexCount ? get(c.mesh).Select(x => map(c, x)) : Enumerable.Repeat(fill, c.mesh.vertexCount)).ToArray();
+			Vector3 Dir(Matrix4x4 m, Vector3 d) => m.MultiplyVector(d).normalized;
+			var r = (Cat(m => m._vertices, (c, x) => M(c).MultiplyPoint3x4(x), default),
+				Cat(m => m._normals, (c, x) => Dir(M(c).inverse.transpose, x), default),
+				Cat(m => m._tangents, (c, x) => { var d = Dir(M(c), x); return new Vector4(d.x, d.y, d.z, x.w); }, default),
+				Cat(m => m._colors, (c, x) => x, Color.white), Cat(m => m._uv, (c, x) => x, default),
+				Cat(m => m._uv2, (c, x) => hasLightmapData ? new Vector2(x.x * c.lightmapScaleOffset.x + c.lightmapScaleOffset.z, x.y * c.lightmapScaleOffset.y + c.lightmapScaleOffset.w) : x, default),
+				Cat(m => m._uv4, (c, x) => x, default));
+			var subs = new List<int[]>();
+			int baseV = 0;
+			foreach (var c in cs)
+			{
+				int b = baseV;
+				subs.Add(c.mesh._subs[Mathf.Clamp(c.subMeshIndex, 0, c.mesh._subs.Length - 1)].Select(i => i + b).ToArray());
+				baseV += c.mesh.vertexCount;
+			}
+			(_vertices, _normals, _tangents, _colors, _uv, _uv2, _uv4) = r;
+			_subs = mergeSubMeshes || subs.Count == 0 ? new[] { subs.SelectMany(x => x).ToArray() } : subs.ToArray();
+			RecalculateBounds();
+		}
+	}
+
+	public struct CombineInstance
+	{
+		public Mesh mesh;
+		public int subMeshIndex;
+		public Matrix4x4 transform;
+		public Vector4 lightmapScaleOffset;
+		public Vector4 realtimeLightmapScaleOffset;
+	}
+
+	public class MeshFilter : Component
+	{
+		Mesh _shared; bool _owned;
+		public Mesh sharedMesh { get => _shared; set { _shared = value; _owned = false; } }
+
+		/// <summary>The filter's own copy of the shared mesh, made on first access as Unity does.</summary>
+		public Mesh mesh
+		{
+			get
+			{
+				if (!_owned && _shared != null) { var n = _shared.name; _shared = Instantiate(_shared); _shared.name = n + " Instance"; _owned = true; }
+				return _shared;
+			}
+			set { _shared = value; _owned = value != null; }
+		}
+	}
+
+	public class Renderer : Component
+	{
+		Material _shared; bool _owned;
+		MaterialPropertyBlock _block;
+		public bool enabled = true;
+		public Material sharedMaterial { get => _shared; set { _shared = value; _owned = false; } }
+
+		/// <summary>The renderer's own copy of the shared material, made on first access.</summary>
+		public Material material
+		{
+			get
+			{
+				if (!_owned && _shared != null) { var n = _shared.name; _shared = new Material(_shared) { name = n + " (Instance)" }; _owned = true; }
+				return _shared;
+			}
+			set { _shared = value; _owned = value != null; }
+		}
+
+		/// <summary>Keeps a copy of the block's values (a later change to the block is not seen until set again).</summary>
+		public void SetPropertyBlock(MaterialPropertyBlock properties) => _block = properties?.Clone();
+		public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.CopyFrom(_block);
+
+		protected virtual Mesh drawnMesh => GetComponent<MeshFilter>()?.sharedMesh;
+
+		/// <summary>World-space box around the drawn mesh's bounds.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				var m = drawnMesh;
+				if (m == null) return new Bounds(transform.position, Vector3.zero);
+				var b = m.bounds; var w = transform.localToWorldMatrix;
+				var r = new Bounds(w.MultiplyPoint3x4(b.min), Vector3.zero);
+				for (int i = 1; i < 8; i++) r.Encapsulate(w.MultiplyPoint3x4(b.center + Vector3.Scale(b.extents, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
+				return r;
+			}
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Mesh sharedMesh { get; set; }
+		public Transform[] bones = new Transform[0];
+		public Transform rootBone;
+		protected override Mesh drawnMesh => sharedMesh;
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+	}
+
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh { get; set; }
+		public bool convex;
+	}
+}
