@@ -24,7 +24,7 @@ namespace meldefen
 			var tag = Tag(marker);
 			foreach (var cam in Object.FindObjectsOfType<Camera>())
 			{
-				if (cam.enabled && cam.CompareTag(tag)) return cam;
+				if (cam.isActiveAndEnabled && cam.CompareTag(tag)) return cam;
 			}
 			return null;
 		}

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using meldefen.Math3d;
 using UnityEngine;
 
 namespace meldefen.Mapping
@@ -44,7 +45,7 @@ namespace meldefen.Mapping
 
 			var hillSettings = new MapPathRequestSettings( 0f, false, true, false );
 			var hills = FindObjectsOfType<HillArea>().SelectMany( h => h.GetMShapes( null, hillSettings ) ).ToList();
-			hillCutShapes_Tight = hills.Count == 0 ? hills : UnifyShapes( hills );
+			hillCutShapes_Tight = hills.Count == 0 ? hills : ClipperLibHelpers.UnifyShapes( hills );
 		}
 
 		/// <summary>
@@ -52,12 +53,8 @@ namespace meldefen.Mapping
 		/// </summary>
 		public List<MShape> CutShape( List<MShape> shapes, List<MShape> cutShapes )
 		{
-			throw new System.NotImplementedException( "WIP" );
-		}
-
-		static List<MShape> UnifyShapes( List<MShape> shapes )
-		{
-			throw new System.NotImplementedException( "WIP" );
+			if( shapes.Count == 0 || cutShapes.Count == 0 ) return new List<MShape>();
+			return ClipperLibHelpers.Intersect( shapes, cutShapes );
 		}
 	}
 }

@@ -27,6 +27,12 @@ namespace meldefen.Regiments
 			if (show) ShowChildren(true);
 		}
 
+		void Awake()
+		{
+			targetAlpha = alpha;
+			ShowChildren(alpha > 0f);
+		}
+
 		void Update()
 		{
 			if (alpha == targetAlpha) return;

@@ -5,7 +5,8 @@ using UnityEngine.EventSystems;
 namespace meldefen.Regiments.InputScheme
 {
 	/// <summary>
-	/// The game's UI input module: it tells what UI element the mouse pointer is over.
+	/// The game's UI input module, beside the event system: it tells what UI element the mouse
+	/// pointer is over.
 	/// </summary>
 	public class AccessibleInputModule : MonoBehaviour
 	{
@@ -16,29 +17,27 @@ namespace meldefen.Regiments.InputScheme
 			get
 			{
 				if (_active == null) _active = FindObjectOfType<AccessibleInputModule>();
-				if (_active == null) _active = new GameObject("AccessibleInputModule").AddComponent<AccessibleInputModule>();
+				if (_active == null) _active = new GameObject("EventSystem", typeof(EventSystem)).AddComponent<AccessibleInputModule>();
 				return _active;
 			}
 		}
 
-		PointerEventData pointerData;
-		int pointerFrame = -1;
 		readonly List<RaycastResult> hits = new List<RaycastResult>();
 
 		/// <summary>
-		/// The mouse pointer's data for this frame, its current raycast being the topmost UI hit
+		/// The mouse pointer's data now, its current raycast being the topmost UI hit
 		/// (none while the module is disabled, as when input is paused).
 		/// </summary>
 		public PointerEventData GetPointerEventData()
 		{
-			if (pointerData != null && pointerFrame == Time.frameCount) return pointerData;
+			var eventSystem = GetComponent<EventSystem>();
+			if (eventSystem == null) eventSystem = EventSystem.current;
 
-			pointerFrame = Time.frameCount;
-			pointerData = new PointerEventData(EventSystem.current);
+			var pointerData = new PointerEventData(eventSystem);
 			pointerData.position = Input.mousePosition;
 
 			hits.Clear();
-			if (enabled && gameObject.activeInHierarchy && EventSystem.current != null) EventSystem.current.RaycastAll(pointerData, hits);
+			if (isActiveAndEnabled && eventSystem != null) eventSystem.RaycastAll(pointerData, hits);
 
 			pointerData.pointerCurrentRaycast = hits.Find(h => h.gameObject != null);
 			return pointerData;
