@@ -11,7 +11,7 @@ public class GeometryTests
 
 	static Vector3 Pos(string line)
 	{
-		var f = line.Substring(line.IndexOf('(') + 1).Split(')')[0].Split(',').Select(float.Parse).ToArray();
+		var f = line.Substring(line.IndexOf('(') + 1).Split(')')[0].Split(',').Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 		return new Vector3(f[0], f[1], f[2]);
 	}
 

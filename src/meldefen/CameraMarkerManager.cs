@@ -16,9 +16,6 @@ namespace meldefen
 			}
 		}
 
-		/// <summary>
-		/// The enabled camera carrying the marker, or null when the scene has none.
-		/// </summary>
 		public static Camera GetCamera(eCameraMarkers marker)
 		{
 			var tag = Tag(marker);

@@ -34,7 +34,8 @@ namespace meldefen
 		public int heightmapResolution;
 
 		public bool hasHeightmap => heights != null && heightmapResolution > 1 &&
-		                            heights.Length >= heightmapResolution * heightmapResolution;
+		                            heights.Length >= heightmapResolution * heightmapResolution &&
+		                            playBounds.size.x > 0f && playBounds.size.z > 0f;
 
 		/// <summary>
 		/// True when the point lies over the play area (its height is ignored).

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
@@ -43,19 +42,14 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Vector2Int
+	public struct Vector2Int : IEquatable<Vector2Int>
 	{
 		public int x, y;
 		public Vector2Int(int x, int y) { this.x = x; this.y = y; }
+		public bool Equals(Vector2Int o) => x == o.x && y == o.y;
+		public override bool Equals(object o) => o is Vector2Int v && Equals(v);
+		public override int GetHashCode() => HashCode.Combine(x, y);
 		public override string ToString() => $"({x}, {y})";
-	}
-
-	[Serializable]
-	public struct Vector3Int
-	{
-		public int x, y, z;
-		public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
-		public override string ToString() => $"({x}, {y}, {z})";
 	}
 
 	[Serializable]
@@ -86,23 +80,9 @@ namespace UnityEngine
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
-		public static Vector3 Project(Vector3 v, Vector3 n) { float s = Dot(n, n); return s < 1e-10f ? zero : n * (Dot(v, n) / s); }
-		public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) => v - Project(v, n);
-		public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
-		public static float Angle(Vector3 a, Vector3 b)
-		{
-			float d = (float)Math.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
-			return d < 1e-15f ? 0 : (float)Math.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
-		}
-		public static float SignedAngle(Vector3 a, Vector3 b, Vector3 axis)
-		{
-			float ang = Angle(a, b);
-			return Dot(axis, Cross(a, b)) < 0 ? -ang : ang;
-		}
 		public static Vector3 MoveTowards(Vector3 cur, Vector3 target, float maxDelta)
 		{
 			Vector3 d = target - cur;
@@ -142,7 +122,6 @@ namespace UnityEngine
 		public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
 		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
 		public static Vector4 operator -(Vector4 a) => new Vector4(-a.x, -a.y, -a.z, -a.w);
-		public static float Dot(Vector4 a, Vector4 b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public override string ToString() => "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ", " + Fmt.F(w) + ")";
 	}
 
@@ -200,13 +179,7 @@ namespace UnityEngine
 		{
 			get { float m = (float)Math.Sqrt(Dot(this, this)); return m < 1e-10f ? identity : new Quaternion(x / m, y / m, z / m, w / m); }
 		}
-		public static Quaternion Normalize(Quaternion q) => q.normalized;
 		public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0 : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
@@ -257,28 +230,6 @@ namespace UnityEngine
 			}
 			Vector3 c = Vector3.Cross(a, b);
 			return new Quaternion(c.x, c.y, c.z, 1 + d).normalized;
-		}
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			float d = Dot(a, b);
-			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return LerpUnclamped(a, b, t);
-			float th = (float)Math.Acos(d), s = (float)Math.Sin(th);
-			float wa = (float)Math.Sin((1 - t) * th) / s, wb = (float)Math.Sin(t * th) / s;
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-		}
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-		static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t) =>
-			new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).normalized;
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			return LerpUnclamped(a, b, Mathf.Clamp01(t));
-		}
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float ang = Angle(from, to);
-			return ang == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegrees / ang));
 		}
 		public bool Equals(Quaternion o) => x == o.x && y == o.y && z == o.z && w == o.w;
 		public override bool Equals(object o) => o is Quaternion q && Equals(q);
@@ -332,7 +283,6 @@ namespace UnityEngine
 		public static Matrix4x4 zero => new Matrix4x4();
 		public Vector4 GetColumn(int c) => new Vector4(this[0, c], this[1, c], this[2, c], this[3, c]);
 		public Vector4 GetRow(int r) => new Vector4(this[r, 0], this[r, 1], this[r, 2], this[r, 3]);
-		public void SetColumn(int c, Vector4 v) { this[0, c] = v.x; this[1, c] = v.y; this[2, c] = v.z; this[3, c] = v.w; }
 		public void SetRow(int r, Vector4 v) { this[r, 0] = v.x; this[r, 1] = v.y; this[r, 2] = v.z; this[r, 3] = v.w; }
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
@@ -409,7 +359,6 @@ namespace UnityEngine
 		}
 		public Quaternion rotation => Quaternion.FromMatrix(((Vector3)GetColumn(0)).normalized, ((Vector3)GetColumn(1)).normalized, ((Vector3)GetColumn(2)).normalized);
 		public Vector3 lossyScale => new Vector3(((Vector3)GetColumn(0)).magnitude, ((Vector3)GetColumn(1)).magnitude, ((Vector3)GetColumn(2)).magnitude);
-		public Vector3 GetPosition() => new Vector3(m03, m13, m23);
 		public override string ToString()
 		{
 			string s = "";
@@ -423,8 +372,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public static readonly float Epsilon = float.Epsilon;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int f) => Math.Abs(f);
@@ -432,18 +379,13 @@ namespace UnityEngine
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Tan(float f) => (float)Math.Tan(f);
-		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 		public static float Exp(float f) => (float)Math.Exp(f);
 		public static float Log(float f) => (float)Math.Log(f);
 		public static float Log(float f, float b) => (float)Math.Log(f, b);
-		public static float Log10(float f) => (float)Math.Log10(f);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
@@ -465,11 +407,6 @@ namespace UnityEngine
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static float MoveTowards(float cur, float target, float maxDelta) => Abs(target - cur) <= maxDelta ? target : cur + Sign(target - cur) * maxDelta;
-		public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8);
-		public static float DeltaAngle(float cur, float target) { float d = Repeat(target - cur, 360); return d > 180 ? d - 360 : d; }
-		public static bool IsPowerOfTwo(int v) => v > 0 && (v & (v - 1)) == 0;
-		public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
 	}
 
 	[Serializable]
@@ -482,18 +419,10 @@ namespace UnityEngine
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color red => new Color(1, 0, 0, 1);
 		public static Color green => new Color(0, 1, 0, 1);
-		public static Color blue => new Color(0, 0, 1, 1);
 		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
 		public static Color cyan => new Color(0, 1, 1, 1);
 		public static Color magenta => new Color(1, 0, 1, 1);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
-		public static Color grey => gray;
-		public static Color clear => new Color(0, 0, 0, 0);
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
+		public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
 		public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
 		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		public static Color operator /(Color c, float d) => new Color(c.r / d, c.g / d, c.b / d, c.a / d);
@@ -505,15 +434,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Color c && Equals(c);
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
 		public override string ToString() => "RGBA(" + Fmt.F(r, "F3") + ", " + Fmt.F(g, "F3") + ", " + Fmt.F(b, "F3") + ", " + Fmt.F(a, "F3") + ")";
-	}
-
-	[Serializable]
-	public struct Color32
-	{
-		public byte r, g, b, a;
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		public static implicit operator Color32(Color c) => new Color32((byte)Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.a) * 255));
 	}
 
 	[Serializable]
@@ -531,9 +451,6 @@ namespace UnityEngine
 		public void Expand(float amount) => extents += Vector3.one * (amount * 0.5f);
 		public bool Contains(Vector3 p) =>
 			p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-		public bool Intersects(Bounds b) =>
-			min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-		public Vector3 ClosestPoint(Vector3 p) => Vector3.Max(min, Vector3.Min(max, p));
 		public override string ToString() => "Center: " + center + ", Extents: " + extents;
 	}
 
@@ -575,8 +492,6 @@ namespace UnityEngine
 		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
 		public Plane(Vector3 a, Vector3 b, Vector3 c) : this(Vector3.Cross(b - a, c - a), a) { }
 		public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
-		public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0;
-		public Vector3 ClosestPointOnPlane(Vector3 p) => p - normal * GetDistanceToPoint(p);
 		public bool Raycast(Ray ray, out float enter)
 		{
 			float vd = Vector3.Dot(ray.direction, normal);
@@ -608,6 +523,5 @@ namespace UnityEngine
 		}
 		public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
 		public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
-		public static Color ColorHSV() => new Color(value, value, value, 1);
 	}
 }

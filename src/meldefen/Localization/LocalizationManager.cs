@@ -14,9 +14,7 @@ namespace meldefen.Localization
 
 		static Dictionary<string, string> strings;
 
-		/// <summary>
-		/// The text for locID; a missing id gives "#" + locID, so it shows on screen.
-		/// </summary>
+		/// <summary>The text for locID; "#" + locID when the table lacks it.</summary>
 		public static string GetString(string locID)
 		{
 			if (string.IsNullOrEmpty(locID)) return string.Empty;

@@ -4,8 +4,7 @@ using UnityEngine;
 namespace meldefen.Regiments
 {
 	/// <summary>
-	/// Shakes the main camera for explosions and the like: the nearer the camera to the event,
-	/// the stronger, nothing past the event's radius, fading out over the event's duration.
+	/// Shakes the main camera: the nearer the event the stronger, none past its radius, fading out over its duration.
 	/// </summary>
 	public class CameraShake : MonoBehaviour
 	{
@@ -21,9 +20,7 @@ namespace meldefen.Regiments
 			}
 		}
 
-		/// <summary>
-		/// Camera offset in metres for one unit of shake value at the event's position.
-		/// </summary>
+		/// <summary>Metres of shake per unit of value.</summary>
 		public float valueToMeters = 0.01f;
 
 		struct ShakeEvent

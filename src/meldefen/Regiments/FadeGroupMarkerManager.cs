@@ -7,9 +7,6 @@ namespace meldefen.Regiments
 	/// </summary>
 	public static class FadeGroupMarkerManager
 	{
-		/// <summary>
-		/// The scene's fade group carrying the marker, or null when there is none.
-		/// </summary>
 		public static FadeGroup GetFadeGroup(eCanvasMarkers marker)
 		{
 			foreach (var group in Object.FindObjectsOfType<FadeGroup>())

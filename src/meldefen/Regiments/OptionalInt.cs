@@ -13,7 +13,5 @@ namespace meldefen.Regiments
             get => _value;
             set { _value = value; isSet = true; }
         }
-
-        public void Unset() => isSet = false;
     }
 }

@@ -13,7 +13,6 @@ namespace meldefen.Regiments
 
         class Pool
         {
-            public GameObject prefab;
             public Stack<GameObject> free = new Stack<GameObject>();
             public int misses;
         }
@@ -71,7 +70,7 @@ namespace meldefen.Regiments
 
         Pool GetPool(GameObject prefab)
         {
-            if (!pools.TryGetValue(prefab, out Pool pool)) pools[prefab] = pool = new Pool { prefab = prefab };
+            if (!pools.TryGetValue(prefab, out Pool pool)) pools[prefab] = pool = new Pool();
             return pool;
         }
 

@@ -70,7 +70,7 @@ namespace meldefen.Regiments
                     distinctList.Add( newPcd );
                 }
 
-                toReAdd.AddRange( distinctList );
+                toReAdd.AddRange( distinctList.Except( group.pcds ) );
             }
 
             // Merged entries were removed from group.pcds above and are added back here, at the

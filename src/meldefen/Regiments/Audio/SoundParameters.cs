@@ -11,12 +11,9 @@ namespace meldefen.Regiments.Audio
 		[Range(0, 1)] public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public float minDistance = 1f;
-		public float maxDistance = 500f;
 
 		/// <summary>
-		/// Makes an audio source set up from these parameters on a new child of parent;
-		/// spatial sounds are heard from the child's position, others everywhere alike.
+		/// An audio source on a new child of parent, set up from these parameters.
 		/// </summary>
 		public AudioSource MakeAudioSource(Transform parent, bool spatial)
 		{
@@ -30,8 +27,6 @@ namespace meldefen.Regiments.Audio
 			source.pitch = pitch;
 			source.loop = loop;
 			source.spatialBlend = spatial ? 1f : 0f;
-			source.minDistance = minDistance;
-			source.maxDistance = maxDistance;
 			return source;
 		}
 	}

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace meldefen.Regiments.GFX
 {
     /// <summary>
-    /// One emitter serving many spots: each Emit starts a puff at the given place, and every live puff
-    /// is drawn in one instanced batch, growing to twice its size over its lifetime.
+    /// One emitter serving many spots: each Emit starts a puff there; the live puffs are drawn in one
+    /// instanced batch, each growing to twice its size over its lifetime.
     /// </summary>
     public class BatchedParticleEmitter : MonoBehaviour
     {
@@ -15,27 +15,15 @@ namespace meldefen.Regiments.GFX
         public float lifetime = 2f;
         public float startSize = 1f;
 
-        private struct Puff
-        {
-            public Vector3 position;
-            public Quaternion rotation;
-            public float scale;
-            public float startTime;
-        }
-
-        private readonly List<Puff> puffs = new List<Puff>();
+        private readonly List<(Vector3 pos, Quaternion rot, float scale, float startTime)> puffs = new List<(Vector3, Quaternion, float, float)>();
         private DrawBatch batch;
         private int pduId;
         private int clearId;
 
-        public int liveCount => puffs.Count;
-
-        /// <summary>
-        /// Starts a puff at position, turned by rotation, its size multiplied by scale.
-        /// </summary>
+        /// <param name="scale">Multiplies the puff's size.</param>
         public void Emit(Vector3 position, Quaternion rotation, float scale)
         {
-            puffs.Add(new Puff { position = position, rotation = rotation, scale = scale, startTime = Time.time });
+            puffs.Add((position, rotation, scale, Time.time));
         }
 
         private void OnEnable()
@@ -62,8 +50,8 @@ namespace meldefen.Regiments.GFX
             batch ??= DrawManager.active.Register(new DrawData { mesh = mesh, material = material }, null, puffs.Count);
             foreach (var p in puffs)
             {
-                float age = (Time.time - p.startTime) / lifetime;
-                batch.Add(Matrix4x4.TRS(p.position, p.rotation, Vector3.one * (startSize * p.scale * (1f + age))));
+                float size = startSize * p.scale * (1f + (Time.time - p.startTime) / lifetime);
+                batch.Add(Matrix4x4.TRS(p.pos, p.rot, Vector3.one * size));
             }
         }
     }

@@ -4,10 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace meldefen.Regiments.InputScheme
 {
-	/// <summary>
-	/// The game's UI input module, beside the event system: it tells what UI element the mouse
-	/// pointer is over.
-	/// </summary>
+	/// <summary>The game's UI input module, beside the event system.</summary>
 	public class AccessibleInputModule : MonoBehaviour
 	{
 		static AccessibleInputModule _active;
@@ -24,10 +21,7 @@ namespace meldefen.Regiments.InputScheme
 
 		readonly List<RaycastResult> hits = new List<RaycastResult>();
 
-		/// <summary>
-		/// The mouse pointer's data now, its current raycast being the topmost UI hit
-		/// (none while the module is disabled, as when input is paused).
-		/// </summary>
+		/// <summary>The mouse pointer's data, its current raycast the topmost UI hit (none while disabled).</summary>
 		public PointerEventData GetPointerEventData()
 		{
 			var eventSystem = GetComponent<EventSystem>();

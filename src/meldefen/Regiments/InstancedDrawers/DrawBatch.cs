@@ -4,18 +4,18 @@ using UnityEngine.Rendering;
 namespace meldefen.Regiments.InstancedDrawers
 {
     /// <summary>
-    /// One indirect instanced draw: the TRS matrices of this frame's instances of one DrawData.
-    /// The draw manager empties it before each pre-draw update; its owners refill it.
+    /// One indirect instanced draw: this frame's TRS matrices of one DrawData. The draw manager empties
+    /// it before each pre-draw update; its owners refill it.
     /// </summary>
     public class DrawBatch
     {
-        public const string TRSBufferName = "_TRSBuffer";
+        private static readonly Bounds drawBounds = new Bounds(Vector3.zero, Vector3.one * 10000f);
 
         public readonly DrawData drawData;
         public readonly MaterialPropertyBlock mpb;
         public Matrix4x4[] matrices;
         public int count;
-        public bool isShared { get; private set; }
+        public bool isShared { get; internal set; }
 
         private ComputeBuffer trsBuffer;
         private ComputeBuffer argsBuffer;
@@ -33,34 +33,19 @@ namespace meldefen.Regiments.InstancedDrawers
         /// </summary>
         public void EnsureSize(int size)
         {
-            Reserve(size);
-            for (int ii = count; ii < size; ii++)
-            {
-                matrices[ii] = Matrix4x4.identity;
-            }
+            if (size > matrices.Length) System.Array.Resize(ref matrices, Mathf.Max(size, matrices.Length * 2));
+            for (; count < size; count++) matrices[count] = Matrix4x4.identity;
             count = size;
-        }
-
-        internal DrawBatch MarkShared()
-        {
-            isShared = true;
-            return this;
         }
 
         public void Add(Matrix4x4 trs)
         {
-            Reserve(count + 1);
-            matrices[count++] = trs;
-        }
-
-        private void Reserve(int size)
-        {
-            if (size <= matrices.Length) return;
-            System.Array.Resize(ref matrices, Mathf.Max(size, matrices.Length * 2));
+            EnsureSize(count + 1);
+            matrices[count - 1] = trs;
         }
 
         /// <summary>
-        /// Uploads the matrices and issues one indirect draw of count instances.
+        /// Uploads the matrices (as _TRSBuffer) and issues one indirect draw of count instances.
         /// </summary>
         public void Draw()
         {
@@ -72,30 +57,14 @@ namespace meldefen.Regiments.InstancedDrawers
                 trsBuffer = new ComputeBuffer(matrices.Length, 16 * 4);
             }
             argsBuffer ??= new ComputeBuffer(1, 5 * sizeof(uint), ComputeBufferType.IndirectArguments);
-
             trsBuffer.SetData(matrices);
             args[0] = drawData.mesh.GetIndexCount(drawData.subMeshIndex);
             args[1] = (uint)count;
             argsBuffer.SetData(args);
-            mpb.SetBuffer(TRSBufferName, trsBuffer);
+            mpb.SetBuffer("_TRSBuffer", trsBuffer);
 
-            Graphics.DrawMeshInstancedIndirect(drawData.mesh, drawData.subMeshIndex, drawData.material, GetBounds(),
-                argsBuffer, 0, mpb, drawData.castShadows ? ShadowCastingMode.On : ShadowCastingMode.Off, true, 0, null,
-                LightProbeUsage.BlendProbes);
-        }
-
-        /// <summary>
-        /// World bounds around every instance position, padded by the mesh's own size.
-        /// </summary>
-        private Bounds GetBounds()
-        {
-            Bounds bounds = new Bounds(matrices[0].GetColumn(3), Vector3.zero);
-            for (int ii = 1; ii < count; ii++)
-            {
-                bounds.Encapsulate((Vector3)matrices[ii].GetColumn(3));
-            }
-            bounds.Expand(drawData.mesh.bounds.size.magnitude * 2f);
-            return bounds;
+            Graphics.DrawMeshInstancedIndirect(drawData.mesh, drawData.subMeshIndex, drawData.material, drawBounds, argsBuffer, 0, mpb,
+                drawData.castShadows ? ShadowCastingMode.On : ShadowCastingMode.Off);
         }
 
         public void Release()

@@ -14,13 +14,6 @@ namespace meldefen.Regiments.InstancedDrawers
         public int subMeshIndex;
         public bool castShadows;
 
-        /// <summary>
-        /// True when both would draw the same thing, so their instances can share a batch.
-        /// </summary>
-        public bool SameAs(DrawData other)
-        {
-            return other != null && other.mesh == mesh && other.material == material
-                && other.subMeshIndex == subMeshIndex && other.castShadows == castShadows;
-        }
+        public bool SameAs(DrawData o) => o != null && o.mesh == mesh && o.material == material && o.subMeshIndex == subMeshIndex && o.castShadows == castShadows;
     }
 }

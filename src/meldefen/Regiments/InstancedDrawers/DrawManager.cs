@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using meldefen.Regiments.SceneManagement;
 using UnityEngine;
 
 namespace meldefen.Regiments.InstancedDrawers
 {
     /// <summary>
-    /// Draws the registered instanced batches once a frame. Before drawing it empties every batch and calls
-    /// the pre-draw update (PDU) handlers, which refill them. ClearRecords drops every batch and tells the
-    /// clear handlers, so their owners register anew.
+    /// Draws the registered batches once a frame. Before drawing it empties every batch and calls the
+    /// pre-draw update (PDU) handlers, which refill them. ClearRecords drops every batch and calls the
+    /// clear handlers, so their owners register anew; that happens when a map is unloaded. Handler ids are unique among both kinds.
     /// </summary>
     public class DrawManager : MonoBehaviour
     {
@@ -18,20 +19,14 @@ namespace meldefen.Regiments.InstancedDrawers
         {
             get
             {
-                if (_active == null)
-                {
-                    _active = FindObjectOfType<DrawManager>();
-                    if (_active == null)
-                    {
-                        _active = new GameObject("DrawManager").AddComponent<DrawManager>();
-                    }
-                }
+                if (_active == null) _active = FindObjectOfType<DrawManager>();
+                if (_active == null) _active = new GameObject("DrawManager").AddComponent<DrawManager>();
                 return _active;
             }
         }
 
         /// <summary>
-        /// True while a draw manager is up, without creating one.
+        /// True while a draw manager is up, without making one.
         /// </summary>
         public static bool exists => _active != null;
 
@@ -45,10 +40,8 @@ namespace meldefen.Regiments.InstancedDrawers
         private readonly SortedDictionary<int, Action> clearHandlers = new SortedDictionary<int, Action>();
         private int lastHandlerId;
 
-        public int batchCount => batches.Count;
-
         /// <summary>
-        /// A new batch of its own for the caller, with room for count instances.
+        /// A batch of the caller's own, with room for count instances; mpb may be null.
         /// </summary>
         public DrawBatch Register(DrawData drawData, MaterialPropertyBlock mpb, int count)
         {
@@ -58,12 +51,17 @@ namespace meldefen.Regiments.InstancedDrawers
         }
 
         /// <summary>
-        /// The batch that every caller drawing the same DrawData fills together.
+        /// The batch that all callers drawing the same DrawData fill together.
         /// </summary>
         public DrawBatch GetSharedBatch(DrawData drawData)
         {
-            return batches.FirstOrDefault(b => b.isShared && b.drawData.SameAs(drawData))
-                ?? Register(drawData, null, 16).MarkShared();
+            var batch = batches.FirstOrDefault(b => b.isShared && b.drawData.SameAs(drawData));
+            if (batch == null)
+            {
+                batch = Register(drawData, null, 16);
+                batch.isShared = true;
+            }
+            return batch;
         }
 
         public void Unregister(DrawBatch batch)
@@ -71,57 +69,43 @@ namespace meldefen.Regiments.InstancedDrawers
             if (batches.Remove(batch)) batch.Release();
         }
 
-        /// <summary>
-        /// Adds a pre-draw update handler; id is what UnregisterPDU takes.
-        /// </summary>
-        public void RegisterPDU(Action handler, out int id)
-        {
-            id = ++lastHandlerId;
-            pduHandlers.Add(id, handler);
-        }
+        public void RegisterPDU(Action handler, out int id) => pduHandlers.Add(id = ++lastHandlerId, handler);
 
-        public void UnregisterPDU(int id)
-        {
-            pduHandlers.Remove(id);
-        }
+        public void UnregisterPDU(int id) => pduHandlers.Remove(id);
 
-        /// <summary>
-        /// Adds a handler called when the records are cleared; id is what UnregisterClear takes.
-        /// </summary>
-        public void RegisterClear(Action handler, out int id)
-        {
-            id = ++lastHandlerId;
-            clearHandlers.Add(id, handler);
-        }
+        public void RegisterClear(Action handler, out int id) => clearHandlers.Add(id = ++lastHandlerId, handler);
 
-        public void UnregisterClear(int id)
-        {
-            clearHandlers.Remove(id);
-        }
+        public void UnregisterClear(int id) => clearHandlers.Remove(id);
 
-        /// <summary>
-        /// Drops every batch, then calls the clear handlers.
-        /// </summary>
         public void ClearRecords()
         {
             foreach (var batch in batches) batch.Release();
             batches.Clear();
+            // Handlers may unregister themselves while called.
             foreach (var handler in clearHandlers.Values.ToArray()) handler();
+        }
+
+        private void OnEnable()
+        {
+            MapLoadingController.SceneUnloading += ClearRecords;
+        }
+
+        private void OnDisable()
+        {
+            MapLoadingController.SceneUnloading -= ClearRecords;
         }
 
         private void LateUpdate()
         {
             foreach (var batch in batches) batch.count = 0;
-            // Handlers may register or unregister while being called.
             foreach (var handler in pduHandlers.Values.ToArray()) handler();
-            foreach (var batch in batches.ToArray()) batch.Draw();
+            foreach (var batch in batches) batch.Draw();
         }
 
         private void OnDestroy()
         {
             foreach (var batch in batches) batch.Release();
             batches.Clear();
-            if (_active == this) _active = null;
         }
     }
 }

@@ -7,12 +7,10 @@ namespace meldefen.Regiments.Platoons
     /// </summary>
     public class PlatoonStack
     {
-        public PlatoonCore leader;
         public List<PlatoonCore> platoons = new List<PlatoonCore>();
 
         public PlatoonStack(PlatoonCore leader)
         {
-            this.leader = leader;
             platoons.Add(leader);
         }
     }

@@ -11,11 +11,5 @@ namespace meldefen.Regiments.PostBattleReports
         {
             return new TimeReport { gameTime = Time.time };
         }
-
-        public override string ToString()
-        {
-            int s = Mathf.FloorToInt(gameTime);
-            return $"{s / 60:00}:{s % 60:00}";
-        }
     }
 }

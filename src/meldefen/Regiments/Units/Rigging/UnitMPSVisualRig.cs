@@ -5,9 +5,9 @@ using UnityEngine;
 namespace meldefen.Regiments.Units.Rigging
 {
     /// <summary>
-    /// Visual rig asset of a unit model: which model nodes are which parts.
+    /// Visual rig of a unit whose model is made of parts: which model nodes are which parts.
     /// </summary>
-    public abstract class UnitMPSVisualRig : ScriptableObject
+    public abstract class UnitMPSVisualRig : UnitVisualRig
     {
         [Serializable]
         public class PartBinding

@@ -3,8 +3,9 @@ using UnityEngine;
 namespace meldefen.Regiments.Units.Systems
 {
 	/// <summary>
-	/// A shake spring (e.g. a gun's recoil): a shake pushes the offset away, the push decays,
-	/// and the spring pulls the offset back to zero, the faster the farther, up to maxRestoreSpeed.
+	/// A shake spring (e.g. a gun's recoil): a shake pushes the offset away, the push dies out
+	/// (by e^-decay a second), and the spring pulls the offset back to zero, the faster the
+	/// farther (distance / restoreDistDiv a second), up to maxRestoreSpeed.
 	/// </summary>
 	public class SpringSim
 	{
@@ -25,9 +26,7 @@ namespace meldefen.Regiments.Units.Systems
 			this.decay = decay;
 		}
 
-		/// <summary>
-		/// Adds power to the shake speed, in a random direction, spread over transmissionTime seconds.
-		/// </summary>
+		/// <summary>Adds power to the speed, in a random direction, over transmissionTime seconds.</summary>
 		public void AddShake(float power, float transmissionTime)
 		{
 			var dir = Random.onUnitSphere * power;
@@ -36,7 +35,6 @@ namespace meldefen.Regiments.Units.Systems
 				velocity += dir;
 				return;
 			}
-			// Whatever of an earlier shake is not passed on yet is passed on with this one.
 			push = push * pushTimeLeft + dir;
 			pushTimeLeft = transmissionTime;
 			push /= transmissionTime;
@@ -59,7 +57,7 @@ namespace meldefen.Regiments.Units.Systems
 			}
 
 			offset += velocity * dt;
-			velocity = Vector3.MoveTowards(velocity, Vector3.zero, decay * dt);
+			velocity *= Mathf.Exp(-decay * dt);
 
 			var dist = offset.magnitude;
 			var restoreSpeed = restoreDistDiv > 0f ? Mathf.Min(maxRestoreSpeed, dist / restoreDistDiv) : maxRestoreSpeed;
