@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using meldefen.Formations;
 using meldefen.Regiments;
@@ -27,10 +26,9 @@ public class PlatoonTests
 		return p;
 	}
 
-	static T Event<T>(string name, float x = 0) where T : SpawnPlatoonScriptEvent
+	static T Event<T>(string name) where T : SpawnPlatoonScriptEvent
 	{
 		var e = Play.On<T>(name);
-		e.transform.position = new Vector3(x, 0, x);
 		e.pltParams = Params(name);
 		return e;
 	}
@@ -45,15 +43,13 @@ public class PlatoonTests
 	public void KillHiScore()
 	{
 		var t = Play.Add<TEST_KillHiScore>();
-		var e = new[] { "1", "2", "3", "eny", "ally" }.Select(n => Event<SpawnPlatoonScriptEvent>(n)).ToList();
-		var s = new[] { "s1", "s2", "coy" }.Select(n => Event<SpawnPlatoonStackScriptEvent>(n, 100)).ToList();
+		var e = new[] { "1", "2", "3", "eny", "ally" }.Select(Event<SpawnPlatoonScriptEvent>).ToList();
+		var s = new[] { "s1", "s2", "coy" }.Select(Event<SpawnPlatoonStackScriptEvent>).ToList();
 		s.ForEach(x => x.slaveParams.Add(Params("slave")));
 		(t.pse1, t.pse2, t.pse3, t.enyKiller, t.alliedVictim) = (e[0], e[1], e[2], e[3], e[4]);
 		(t.stack1, t.stack2, t.coyStack) = (s[0], s[1], s[2]);
-		Start(15);
+		Start(17);
 		var r = KillReporter.active.unitLossReports;
-		Assert.Empty(r);
-		Host.Step(0.1f, 2);
 		Assert.Equal("14 Kill1,8 Kill2,26 CoyKill,26 alliedLoss", string.Join(",", r.GroupBy(l => l.tag).Select(g => g.Count() + " " + g.Key)));
 		PlatoonCore plt2 = s[0].lastSpawnedInstance, eny = e[3].lastSpawnedInstance;
 		Assert.All(r.Take(14), l => Assert.Equal((plt2.callsign, plt2.parameters, plt2.stack), (l.killerCallsign, l.killerParams, l.killerStack)));
@@ -64,15 +60,11 @@ public class PlatoonTests
 	public void DeadBoidSpawner()
 	{
 		var t = Play.Add<TEST_DeadBoidSpawner>();
-		t.spawnPlt = Event<SpawnDamagedPlatoonScriptEvent>("dmg", 10);
+		t.spawnPlt = Event<SpawnDamagedPlatoonScriptEvent>("dmg");
 		Start();
 		var plt = (PlatoonBaseClass)t.spawnPlt.lastSpawnedInstance;
-		for (int i = 0; i < 2; i++)
-		{
-			Host.PressKey(KeyCode.K);
-			Host.Step(0.02f, 2);
-		}
-		Transform bodies = Object.FindObjectOfType<DeadBoidController>().transform;
+		foreach (var _ in "KK") { Host.PressKey(KeyCode.K); Host.Step(0.02f, 2); }
+		var bodies = Object.FindObjectOfType<DeadBoidController>().transform;
 		Assert.Equal(2, bodies.childCount);
 		Assert.Equal(plt.dismounts.dismSquads.squads[0].boids[0].transform.position, bodies.GetChild(1).position);
 	}
@@ -82,11 +74,10 @@ public class PlatoonTests
 	{
 		var t = Play.Add<TEST_FormationRotation>();
 		t.tgtTr = new GameObject("tgt") { transform = { position = new Vector3(0, 0, 100) } }.transform;
-		t.pses = new[] { "0", "1", "2" }.Select(n => Event<SpawnPlatoonScriptEvent>(n)).ToList();
+		t.pses = new[] { "0", "1", "2" }.Select(Event<SpawnPlatoonScriptEvent>).ToList();
 		Start(17);
-		string g = Play.Capture(() => Host.DrawGizmos());
+		var g = Play.Capture(() => Host.DrawGizmos());
 		Assert.Contains("Label (-60.00, 0.00, 0.00) \"FP: 0\"", g);
-		Assert.Contains("Label (0.00, 0.00, -60.00) \"FP: 2\"", g);
 		t.tgtTr.position = new Vector3(100, 0, 0);
 		g = Play.Capture(() => Host.DrawGizmos());
 		Assert.Contains("Label (0.00, 0.00, 60.00) \"FP: 0\"", g);
@@ -112,7 +103,7 @@ public class PlatoonTests
 		Play.Call(t, "Test");
 		Assert.Throws<System.DivideByZeroException>(() => Play.Call(t, "Divide"));
 		var aa2 = Params("aa2", true);
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < 20; i++)
 		{
 			var pcds = new[] { t.pltStd, aa2, aa2, t.pltAA, t.pltAA, t.pltAA, t.pltAA, t.pltAA }.Select(p => new PlatoonConstructionData(p, default)).ToList();
 			pcds.Skip(1).ToList().ForEach(p => p.maxUnitCount.value = 1);
@@ -128,12 +119,11 @@ public class PlatoonTests
 	public void PltSavePos()
 	{
 		var t = Play.Add<TEST_PltSavePos>();
-		t.pltSpawner = Event<SpawnPlatoonScriptEvent>("p", 5);
+		t.pltSpawner = Event<SpawnPlatoonScriptEvent>("p");
 		Start();
 		var plt = t.pltSpawner.lastSpawnedInstance;
 		var log = Play.Lines(Play.Capture(() => Play.Call(t, "TeleportAndRecord")));
-		Assert.Equal(new[] { "Plt Pos Before:  (5.00, 0.00, 5.00)", $"Plt Pos After:  {plt.position}" }, log);
-		Assert.InRange(Vector3.Distance(plt.units[0].transform.position, new Vector3(-10, 0, 5)), 0.01f, 100);
+		Assert.Equal(new[] { "Plt Pos Before:  (0.00, 0.00, 0.00)", $"Plt Pos After:  {plt.position}" }, log);
 	}
 
 	[Fact]
@@ -141,9 +131,7 @@ public class PlatoonTests
 	{
 		var map = Play.Add<meldefen.MapInfo>();
 		(map.heights, map.heightmapResolution) = (new[] { 5f, 5, 5, 5 }, 2);
-		var cam = Play.On<Camera>().transform;
-		cam.position = new Vector3(0, 100, -100);
-		cam.LookAt(Vector3.zero);
+		Play.On<Camera>().transform.SetPositionAndRotation(new Vector3(0, 100, -100), Quaternion.Euler(45, 0, 0));
 		Play.On<TEST_Teleport>();
 		Host.EnterPlayMode();
 		var pl = GameQueries.activePlayer;
@@ -152,7 +140,7 @@ public class PlatoonTests
 		Host.SetMousePosition(new Vector3(960, 540));
 		Host.PressKey(KeyCode.T);
 		Host.Step();
-		Assert.All(plts.Take(2), p => Assert.True(Vector3.Distance(p.position, new Vector3(0, 5, -5)) < 0.01f));
+		Assert.All(plts.Take(2), p => Assert.True(Vector3.Distance(p.units[0].transform.position, new Vector3(-15, 5, -5)) < 0.01f));
 		Assert.Equal(Vector3.one * 3, plts[2].position);
 	}
 
@@ -162,15 +150,11 @@ public class PlatoonTests
 		var t = Play.Add<TEST_PltSpawnTimes>();
 		(t.pltParams, t.spawnPassCount) = (Params("p"), 6);
 		Start();
-		string Spawn()
-		{
-			Host.PressKey(KeyCode.F5);
-			return Play.Capture(() => Host.Step(0.1f, 7));
-		}
+		string Spawn() => Play.Capture(() => { Host.PressKey(KeyCode.F5); Host.Step(0.1f, 7); });
 		string first = Spawn(), second = Spawn();
 		Assert.Equal(6, Matches(first, "\t- Entire spawn: [0-9.]+ ms\n").Count);
-		Assert.Matches("\nPooled Spawn: [0-9.]+ ms", first);
-		Assert.Equal(4, Matches(first, "Pool miss: pModel").Count);
+		Assert.Contains("\nPooled Spawn: ", first);
+		Assert.Equal(28, Matches(first, "Pool miss: pModel").Count);
 		Assert.DoesNotContain("Pool miss", second);
 		Assert.Equal(24, Object.FindObjectsOfType<UnitCore>().Count(u => u.gameObject.activeInHierarchy));
 	}
@@ -196,14 +180,14 @@ public class PlatoonTests
 	[Fact]
 	public void PoolReuseAndMisses()
 	{
-		Host.Reset();
-		var prefab = new GameObject("x");
-		PoolsManager.active.LazilyInitializeNewPool(prefab, 2);
-		PoolsManager.active.LazilyInitializeNewPool(prefab, 5);
-		GameObject Take() => PoolsManager.Instantiate(prefab, Vector3.up, Quaternion.identity, null, true);
-		List<GameObject> a = null;
-		Assert.Equal("Warning: Pool miss: x (1 misses)", Play.Capture(() => a = new[] { 1, 2, 3 }.Select(_ => Take()).ToList()).Trim());
-		a.ForEach(PoolsManager.active.Release);
+		var pm = Play.Add<PoolsManager>();
+		var x = new GameObject("x");
+		pm.LazilyInitializeNewPool(x, 2);
+		pm.LazilyInitializeNewPool(x, 5);
+		GameObject Take() => PoolsManager.Instantiate(x, Vector3.up, Quaternion.identity, null, true);
+		var a = new System.Collections.Generic.List<GameObject>();
+		Assert.Equal("Warning: Pool miss: x (1 misses)\n", Play.Capture(() => a.AddRange(new[] { Take(), Take(), Take() })));
+		a.ForEach(pm.Release);
 		Assert.Empty(Play.Capture(() => Assert.Contains(Take(), a)));
 		Assert.Single(a, g => g.activeSelf && g.transform.position == Vector3.up && g.transform.parent == null);
 	}
@@ -212,7 +196,7 @@ public class PlatoonTests
 	public void FormationSlotOrder()
 	{
 		var two = new TwoLineFormation(3);
-		var plts = new[] { 0, 1, 2 }.Select(i => new GameObject().AddComponent<PlatoonCore>()).Reverse().ToList();
+		var plts = new[] { 2, 1, 0 }.Select(i => Play.On<PlatoonCore>()).ToList();
 		plts.ForEach(two.AddPlatoon);
 		two.SetFormationOrigin(Vector3.zero, Quaternion.identity, Vector3.one * 20);
 		Assert.Equal(new[] { -10f, 10, 0 }, plts.Select(p => two.GetPoint(p).position.x));

@@ -7,18 +7,9 @@ namespace meldefen
 	/// </summary>
 	public static class CameraMarkerManager
 	{
-		static string Tag(eCameraMarkers marker)
-		{
-			switch (marker)
-			{
-				case eCameraMarkers.MAIN: return "MainCamera";
-				default: return marker.ToString();
-			}
-		}
-
 		public static Camera GetCamera(eCameraMarkers marker)
 		{
-			var tag = Tag(marker);
+			var tag = marker == eCameraMarkers.MAIN ? "MainCamera" : marker.ToString();
 			foreach (var cam in Object.FindObjectsOfType<Camera>())
 			{
 				if (cam.isActiveAndEnabled && cam.CompareTag(tag)) return cam;

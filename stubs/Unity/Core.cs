@@ -15,8 +15,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get => objName; set => objName = value; }
-		public int GetInstanceID() => id;
-		public HideFlags hideFlags { get; set; }
 
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 		public static bool operator ==(Object a, Object b)
@@ -45,7 +43,6 @@ namespace UnityEngine
 			else if (obj is Component c) c.DestroyNow();
 			else obj.destroyed = true;
 		}
-		public static void DontDestroyOnLoad(Object obj) { }
 
 		public static T Instantiate<T>(T original) where T : Object => Clone(original, null, false, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, false, null);
@@ -176,7 +173,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 
 	/// <summary>The open scene: every live game object in creation order.</summary>
 	static class Scene
@@ -261,17 +257,7 @@ namespace UnityEngine
 			return default;
 		}
 
-		public static GameObject Find(string name) => Scene.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-		public static GameObject FindWithTag(string tag) => Scene.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			var go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>();
-			return go;
-		}
 
-		public void SendMessage(string method) => components.ForEach(c => Lifecycle.Send(c, method));
 
 		internal void DestroyNow()
 		{
@@ -285,7 +271,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -302,7 +287,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public void SendMessage(string method) => gameObject.SendMessage(method);
 
 		internal virtual void DestroyNow()
 		{
@@ -335,7 +319,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-		public bool useGUILayout { get; set; } = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -345,8 +328,6 @@ namespace UnityEngine
 			return co;
 		}
 		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Lifecycle.Send(this, method));
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.Runs(routine)) c.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 		public void Invoke(string method, float time) => StartCoroutine(InvokeLater(method, time));
 		IEnumerator InvokeLater(string method, float time)
@@ -395,19 +376,7 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => !predicate();
-	}
 
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting => predicate();
-	}
 
 	/// <summary>A running coroutine: a stack of enumerators, resumed each frame after Update.</summary>
 	public sealed class Coroutine : YieldInstruction
@@ -464,14 +433,11 @@ namespace UnityEngine
 		public Vector3 localPosition { get => lp; set => lp = value; }
 		public Quaternion localRotation { get => lr; set => lr = value.normalized; }
 		public Vector3 localScale { get => ls; set => ls = value; }
-		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Transform parent { get => parentTr; set => SetParent(value); }
 		public Transform root => parentTr == null ? this : parentTr.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public int GetSiblingIndex() => parentTr == null ? 0 : parentTr.children.IndexOf(this);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-		public bool hasChanged { get; set; }
 
 		public Matrix4x4 localToWorldMatrix => parentTr == null ? Matrix4x4.TRS(lp, lr, ls) : parentTr.localToWorldMatrix * Matrix4x4.TRS(lp, lr, ls);
 		public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
@@ -494,10 +460,6 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
 		public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
-		public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
 
 		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 		public void Translate(Vector3 d) => position += rotation * d;
@@ -505,12 +467,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
 		public void LookAt(Vector3 target, Vector3 up) { if (target != position) rotation = Quaternion.LookRotation(target - position, up); }
 		public void LookAt(Transform target) => LookAt(target.position);
@@ -531,8 +487,6 @@ namespace UnityEngine
 			for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true;
 			return false;
 		}
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
-		public void SetAsLastSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Add(this); } }
 
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)

@@ -10,20 +10,15 @@ namespace UnityEngine
 		static string Text(object message) => message == null ? "Null" : message.ToString();
 		public static void Log(object message) => Out(Text(message));
 		public static void Log(object message, Object context) => Out(Text(message));
-		public static void LogFormat(string format, params object[] args) => Out(string.Format(format, args));
 		public static void LogWarning(object message) => Out("Warning: " + Text(message));
 		public static void LogWarning(object message, Object context) => LogWarning(message);
-		public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
 		public static void LogError(object message) => Out("Error: " + Text(message));
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 		public static void LogException(Exception e) => Out(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		public static void Assert(bool condition, object message = null) { if (!condition) Out("Assertion failed: " + Text(message)); }
 		public static void DrawLine(Vector3 a, Vector3 b) => DrawLine(a, b, Color.white);
 		public static void DrawLine(Vector3 a, Vector3 b, Color color, float duration = 0) => Out("Debug.DrawLine " + a + " " + b + " " + color);
 		public static void DrawRay(Vector3 start, Vector3 dir) => DrawRay(start, dir, Color.white);
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) => Out("Debug.DrawRay " + start + " " + dir + " " + color);
-		public static void Break() { }
 	}
 
 	/// <summary>Gizmos in world space: the points printed have Gizmos.matrix applied.</summary>
@@ -48,25 +43,19 @@ namespace UnityEngine
 		public static void DrawWireSphere(Vector3 center, float radius) => Out("DrawWireSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
 		public static void DrawCube(Vector3 center, Vector3 size) => Out("DrawCube " + W(center) + " " + size);
 		public static void DrawWireCube(Vector3 center, Vector3 size) => Out("DrawWireCube " + W(center) + " " + size);
-		public static void DrawIcon(Vector3 center, string name, bool allowScaling = true) => Out("DrawIcon " + W(center) + " " + name);
 		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) => Out("DrawMesh " + (mesh == null ? "null" : mesh.name) + " " + W(position));
 		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation) => DrawMesh(mesh, position, rotation, Vector3.one);
 		public static void DrawMesh(Mesh mesh, Vector3 position) => DrawMesh(mesh, position, Quaternion.identity, Vector3.one);
-		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) => Out("DrawWireMesh " + (mesh == null ? "null" : mesh.name) + " " + W(position));
-		public static void DrawWireMesh(Mesh mesh, Vector3 position, Quaternion rotation) => DrawWireMesh(mesh, position, rotation, Vector3.one);
-		public static void DrawFrustum(Vector3 center, float fov, float maxRange, float minRange, float aspect) => Out("DrawFrustum " + W(center));
 	}
 
 	public class GUIStyle
 	{
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
 		public GUIStyleState normal = new GUIStyleState();
-		public bool richText;
 		public Vector2 contentOffset;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; normal = new GUIStyleState { textColor = other.normal.textColor }; }
+		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; alignment = other.alignment; normal = new GUIStyleState { textColor = other.normal.textColor }; }
 	}
 
 	public class GUIStyleState
@@ -74,7 +63,6 @@ namespace UnityEngine
 		public Color textColor = Color.black;
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 }
 

@@ -205,12 +205,8 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad => time;
 		public static float timeScale { get; set; } = 1;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime => time;
 		public static int frameCount { get; private set; }
-		public static float smoothDeltaTime => deltaTime;
 
 		internal static void Reset()
 		{
@@ -233,15 +229,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isPlaying => Host.isPlaying;
-		public static bool isEditor => true;
-		public static int targetFrameRate { get; set; } = -1;
-		public static string dataPath => AppContext.BaseDirectory;
-		public static string streamingAssetsPath => System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-		public static RuntimePlatform platform => RuntimePlatform.LinuxEditor;
-		public static void Quit() { }
 	}
 
-	public enum RuntimePlatform { WindowsEditor, LinuxEditor, OSXEditor, WindowsPlayer, LinuxPlayer }
 
 	public static class Screen
 	{

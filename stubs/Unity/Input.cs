@@ -13,12 +13,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) => held.Contains(k);
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-		public static bool GetMouseButton(int b) => held.Contains(KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonDown(int b) => down.Contains(KeyCode.Mouse0 + b);
-		public static bool GetMouseButtonUp(int b) => up.Contains(KeyCode.Mouse0 + b);
 		public static Vector3 mousePosition => mousePositionField;
-		public static bool anyKey => held.Count > 0;
-		public static bool anyKeyDown => down.Count > 0;
 
 		internal static void Hold(KeyCode k) => toPress.Add(k);
 		internal static void Release(KeyCode k) => toRelease.Add(k);
@@ -62,8 +57,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public sealed class ContextMenu : Attribute
 	{
-		public readonly string menuItem;
-		public ContextMenu(string itemName) { menuItem = itemName; }
+		public ContextMenu(string itemName) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
@@ -72,8 +66,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public readonly Type m_Type0;
-		public RequireComponent(Type t) { m_Type0 = t; }
+		public RequireComponent(Type t) { }
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class CreateAssetMenuAttribute : Attribute
@@ -87,34 +80,29 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public sealed class SpaceAttribute : Attribute
 	{
-		public readonly float height;
-		public SpaceAttribute() { height = 8; }
-		public SpaceAttribute(float height) { this.height = height; }
+		public SpaceAttribute() { }
+		public SpaceAttribute(float height) { }
 	}
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class TextAreaAttribute : Attribute
 	{
-		public readonly int minLines, maxLines;
-		public TextAreaAttribute() { minLines = 3; maxLines = 3; }
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
+		public TextAreaAttribute() { }
+		public TextAreaAttribute(int minLines, int maxLines) { }
 	}
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public sealed class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class TooltipAttribute : Attribute
 	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
 
 	public class UnityException : Exception

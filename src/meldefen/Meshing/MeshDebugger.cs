@@ -6,7 +6,6 @@ namespace meldefen.Meshing
 	public class MeshDebugger : MonoBehaviour
 	{
 		public bool displayTris;
-		public Color trisColor = Color.yellow;
 
 		private void OnDrawGizmos()
 		{
@@ -15,7 +14,7 @@ namespace meldefen.Meshing
 
 			var verts = mf.sharedMesh.vertices;
 			var tris = mf.sharedMesh.triangles;
-			Gizmos.color = trisColor;
+			Gizmos.color = Color.yellow;
 			for( var i = 0; i + 2 < tris.Length; i += 3 )
 			{
 				for( var k = 0; k < 3; k++ )

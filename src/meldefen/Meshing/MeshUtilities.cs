@@ -6,14 +6,12 @@ namespace meldefen.Meshing
 {
 	public static class MeshUtilities
 	{
-		/// <summary>How UVCoordinatesByBounds scales the two axes of the bounds.</summary>
+		/// <summary>What UVCoordinatesByBounds divides each axis by: its own size (stretching), or the larger or
+		/// the smaller of the two sizes (square texels).</summary>
 		public enum eAxisSizeMethod
 		{
-			/// <summary>Each axis over its own size: both run 0 to 1, the texture stretches.</summary>
 			Independent,
-			/// <summary>Both axes over the larger size: square texels, the shorter axis stops below 1.</summary>
 			Larger,
-			/// <summary>Both axes over the smaller size: square texels, the longer axis runs past 1.</summary>
 			Smaller
 		}
 

@@ -41,8 +41,8 @@ namespace meldefen.Meshing
 
 			// Noding every ring against the others and polygonizing gives the faces the paths cut the plane
 			// into; the faces inside the area are triangulated one by one and share their border vertices.
-			var rings = outlines.Concat( holes ).Select( p => (Geometry) factory.CreateLineString( Coords( p, true ) ) ).ToArray();
-			var noded = factory.CreateMultiLineString( rings.Cast<LineString>().ToArray() ).Union();
+			var rings = outlines.Concat( holes ).Select( p => factory.CreateLineString( Coords( p ) ) ).ToArray();
+			var noded = factory.CreateMultiLineString( rings ).Union();
 			var polygonizer = new Polygonizer();
 			polygonizer.Add( noded );
 
@@ -66,20 +66,19 @@ namespace meldefen.Meshing
 
 		public TriMeshData GetMeshData()
 		{
-			if( meshData == null ) Generate();
 			return meshData;
 		}
 
 		private static Geometry Union( List<MPath> paths )
 		{
-			var polys = paths.Select( p => factory.CreatePolygon( Coords( p, true ) ) ).Select( g => g.Buffer( 0 ) );
+			var polys = paths.Select( p => factory.CreatePolygon( Coords( p ) ) ).Select( g => g.Buffer( 0 ) );
 			return factory.BuildGeometry( polys.ToList() ).Union();
 		}
 
-		private static Coordinate[] Coords( MPath path, bool closed )
+		private static Coordinate[] Coords( MPath path )
 		{
 			var ret = path.points.Select( p => new Coordinate( p.x, p.z ) ).ToList();
-			if( closed && !ret[0].Equals2D( ret[ret.Count - 1] ) ) ret.Add( ret[0].Copy() );
+			if( !ret[0].Equals2D( ret[ret.Count - 1] ) ) ret.Add( ret[0].Copy() );
 			ret.ForEach( factory.PrecisionModel.MakePrecise );
 			return ret.ToArray();
 		}

@@ -48,14 +48,8 @@ namespace meldefen.Mapping.PropAreaConstruction
 
         private IDistributable PickDistributable()
         {
-            var total = distributables.Sum(d => Mathf.Max(0, d.weight));
-            var r = Random.value * total;
-            foreach (var d in distributables)
-            {
-                r -= Mathf.Max(0, d.weight);
-                if (r < 0) return d;
-            }
-            return distributables[distributables.Count - 1];
+            var r = Random.value * distributables.Sum(d => d.weight);
+            return distributables.FirstOrDefault(d => (r -= d.weight) < 0) ?? distributables[distributables.Count - 1];
         }
     }
 }

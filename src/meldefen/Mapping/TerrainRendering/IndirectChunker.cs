@@ -16,7 +16,7 @@ namespace meldefen.Mapping.TerrainRendering
         public GameObject GenerateChunks(string name, List<DistributorResult> results)
         {
             var root = new GameObject(name);
-            foreach (var chunk in results.GroupBy(r => LODChunker.ChunkKey(r.position, chunkSize)).OrderBy(g => g.Key.x).ThenBy(g => g.Key.y))
+            foreach (var chunk in results.GroupBy(r => LODChunker.ChunkKey(r.position, chunkSize)))
             {
                 var go = new GameObject($"{name}_chunk_{chunk.Key.x}_{chunk.Key.y}");
                 go.transform.SetParent(root.transform);

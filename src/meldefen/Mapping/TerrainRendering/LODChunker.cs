@@ -24,7 +24,7 @@ namespace meldefen.Mapping.TerrainRendering
         {
             var root = new GameObject(name);
             var mine = results.Where(r => r.distributable is LODPropParameters p && parameters.Contains(p));
-            foreach (var chunk in mine.GroupBy(r => ChunkKey(r.position, chunkSize)).OrderBy(g => g.Key.x).ThenBy(g => g.Key.y))
+            foreach (var chunk in mine.GroupBy(r => ChunkKey(r.position, chunkSize)))
             {
                 var go = new GameObject($"{name}_chunk_{chunk.Key.x}_{chunk.Key.y}");
                 go.transform.position = chunk.Aggregate(Vector3.zero, (s, r) => s + r.position) / chunk.Count();
@@ -39,10 +39,8 @@ namespace meldefen.Mapping.TerrainRendering
                             mesh = kind.Key.lodMeshes[lod],
                             transform = Matrix4x4.TRS(r.position - go.transform.position, r.rotation, Vector3.one)
                         }).ToArray();
-                        var mesh = new Mesh { name = $"{go.name}_{kind.Key.name}_LOD{lod}" };
+                        var mesh = new Mesh();
                         mesh.CombineMeshes(combine, true, true, false);
-                        mesh.RecalculateBounds();
-
                         var lodGo = new GameObject($"{kind.Key.name}_LOD{lod}");
                         lodGo.transform.SetParent(go.transform, false);
                         lodGo.AddComponent<MeshFilter>().sharedMesh = mesh;

@@ -47,12 +47,7 @@ namespace meldefen.Regiments.Audio
 
 		void PlayNext()
 		{
-			if (source == null)
-			{
-				source = gameObject.AddComponent<AudioSource>();
-				source.playOnAwake = false;
-				source.spatialBlend = 0f;
-			}
+			if (source == null) source = gameObject.AddComponent<AudioSource>();
 			if (source.isPlaying || queue.Count == 0) return;
 
 			source.clip = queue.Dequeue();

@@ -1,7 +1,7 @@
 namespace meldefen.Regiments.InstancedDrawers
 {
     /// <summary>
-    /// What a unit part renderer may draw: at which quality levels, in the normal pass, in the shadow pass.
+    /// What a unit part renderer may draw: at which quality levels, in the normal and in the shadow pass.
     /// </summary>
     [System.Serializable]
     public struct UnitDrawPermissions
@@ -17,12 +17,6 @@ namespace meldefen.Regiments.InstancedDrawers
             this.drawShadows = drawShadows;
         }
 
-        /// <summary>
-        /// True when the normal pass may draw at one of the given quality levels.
-        /// </summary>
-        public bool Allows(eUPRLODFlags drawnLODs)
-        {
-            return drawNormal && (lodFlags & drawnLODs) != 0;
-        }
+        public bool Allows(eUPRLODFlags drawnLODs) => drawNormal && (lodFlags & drawnLODs) != 0;
     }
 }

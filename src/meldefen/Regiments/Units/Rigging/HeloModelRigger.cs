@@ -1,10 +1,10 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace meldefen.Regiments.Units.Rigging
 {
     /// <summary>
-    /// Makes a rigged copy of a helicopter model: every node its visual rig binds gets a part marker.
+    /// Makes rigged copies of helicopter models: every node the visual rig binds gets a part marker.
     /// </summary>
     public class HeloModelRigger
     {
@@ -16,42 +16,31 @@ namespace meldefen.Regiments.Units.Rigging
         }
 
         /// <summary>
-        /// A copy of model named name, its parts marked; warns when a rotor is missing.
+        /// A copy of model named name, its parts marked and numbered per type in hierarchy order; warns
+        /// when a rotor is missing.
         /// </summary>
         public GameObject Rig(string name, GameObject model)
         {
             GameObject rigged = Object.Instantiate(model);
             rigged.name = name;
 
-            var partCounts = new Dictionary<eModelPartType, int>();
-            MarkParts(rigged.transform, partCounts);
+            foreach (var node in rigged.GetComponentsInChildren<Transform>(true))
+            {
+                var partType = visualRig.GetPartType(node.name);
+                if (partType == eModelPartType.NONE) continue;
+                var marker = node.gameObject.AddComponent<ModelPartMarker>();
+                marker.partType = partType;
+                marker.index = rigged.GetComponentsInChildren<ModelPartMarker>(true).Count(m => m.partType == partType) - 1;
+            }
 
             foreach (var rotor in new[] { eModelPartType.MAIN_ROTOR, eModelPartType.TAIL_ROTOR })
             {
-                if (!partCounts.ContainsKey(rotor))
+                if (ModelPartMarker.FindGOs(rigged, new ModelPartQuery { partType = rotor }).Count == 0)
                 {
                     Debug.LogWarning($"{name}: no {rotor} part in {model.name}");
                 }
             }
             return rigged;
-        }
-
-        private void MarkParts(Transform node, Dictionary<eModelPartType, int> partCounts)
-        {
-            var partType = visualRig.GetPartType(node.name);
-            if (partType != eModelPartType.NONE)
-            {
-                partCounts.TryGetValue(partType, out int index);
-                var marker = node.gameObject.AddComponent<ModelPartMarker>();
-                marker.partType = partType;
-                marker.index = index;
-                partCounts[partType] = index + 1;
-            }
-
-            for (int ii = 0; ii < node.childCount; ii++)
-            {
-                MarkParts(node.GetChild(ii), partCounts);
-            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace meldefen.Regiments.Units.Rigging
 {
@@ -9,32 +8,22 @@ namespace meldefen.Regiments.Units.Rigging
     /// </summary>
     public abstract class UnitMPSVisualRig : UnitVisualRig
     {
+        /// <summary>
+        /// Nodes whose name starts with nodeName (ignoring case) are parts of partType.
+        /// </summary>
         [Serializable]
         public class PartBinding
         {
-            /// <summary>
-            /// Nodes whose name starts with this (ignoring case) get the part type.
-            /// </summary>
             public string nodeName;
             public eModelPartType partType;
         }
 
         public List<PartBinding> partBindings = new List<PartBinding>();
 
-        /// <summary>
-        /// The part type of a node by its name, NONE when no binding matches.
-        /// </summary>
         public eModelPartType GetPartType(string nodeName)
         {
-            foreach (var binding in partBindings)
-            {
-                if (!string.IsNullOrEmpty(binding.nodeName)
-                    && nodeName.StartsWith(binding.nodeName, StringComparison.OrdinalIgnoreCase))
-                {
-                    return binding.partType;
-                }
-            }
-            return eModelPartType.NONE;
+            var binding = partBindings.Find(b => !string.IsNullOrEmpty(b.nodeName) && nodeName.StartsWith(b.nodeName, StringComparison.OrdinalIgnoreCase));
+            return binding?.partType ?? eModelPartType.NONE;
         }
     }
 }
