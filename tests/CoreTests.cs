@@ -141,6 +141,32 @@ public class CoreTests
 		Assert.Equal(3, rem.transform.childCount);
 	}
 
+	class SetUpRecorder : SceneBehaviour
+	{
+		public static System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+		protected override void OnSceneSetUp() => log.Add(name + " set up");
+		protected override void OnScenePostSetUp() => log.Add(name + " post");
+		protected override void SceneUpdate() => log.Add(name + " update");
+	}
+
+	[Fact]
+	public void SetUpRunsInTwoPassesBeforeUpdatesAndAtOnceForLateComers()
+	{
+		SetUpRecorder.log.Clear();
+		Play.Add<SetUpRecorder>("A");
+		Play.On<SetUpRecorder>("B");
+		Host.EnterPlayMode();
+		Assert.Empty(SetUpRecorder.log);
+		Host.Step();
+		Play.On<SetUpRecorder>("C");
+		Assert.Equal(new[] { "A set up", "B set up", "A post", "B post", "A update", "B update", "C set up", "C post" }, SetUpRecorder.log);
+		var order = new System.Collections.Generic.List<int>();
+		var events = new SimpleEventList<System.Action>();
+		for (int i = 0; i < 3; i++) { int k = i; events.Add(() => order.Add(k)); }
+		events.Invoke();
+		Assert.Equal(new[] { 0, 1, 2 }, order);
+	}
+
 	[Fact]
 	public void SecondLoadWhileLoadingIsRefused()
 	{
@@ -160,13 +186,17 @@ public class CoreTests
 		Host.Step();
 		Play.Call(subs, "SpawnSubs");
 		Play.Call(subs, "Subscribe");
-		int raised = 0;
-		foreach (var s in subs.GetComponentsInChildren<Subscriber>()) s.someVal = -1;
-		MapLoadingController.active.LoadMap(null, null, null);
-		Host.Step(0.02f, 6);
-		raised = subs.GetComponentsInChildren<Subscriber>().Count(s => s.someVal >= 0);
-		Assert.Equal(3, raised);
+		System.Func<int> loadAndCount = () =>
+		{
+			foreach (var s in subs.GetComponentsInChildren<Subscriber>()) s.someVal = -1;
+			MapLoadingController.active.LoadMap(null, null, null);
+			Host.Step(0.02f, 6);
+			return subs.GetComponentsInChildren<Subscriber>().Count(s => s.someVal >= 0);
+		};
+		Assert.Equal(3, loadAndCount());
 		Play.Call(subs, "Clear");
+		Play.Call(subs, "Call");
+		Assert.Equal(0, loadAndCount());
 		Assert.Equal(3, Play.Lines(Play.Capture(() => Play.Call(subs, "Display"))).Length);
 	}
 

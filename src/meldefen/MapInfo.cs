@@ -10,15 +10,7 @@ namespace meldefen
 	{
 		private static MapInfo _active;
 
-		public static MapInfo active
-		{
-			get
-			{
-				if( _active == null ) _active = FindObjectOfType<MapInfo>();
-				if( _active == null ) _active = new GameObject( "MapInfo" ).AddComponent<MapInfo>();
-				return _active;
-			}
-		}
+		public static MapInfo active => SystemLocator.Get(ref _active);
 
 		/// <summary>
 		/// The playable part of the map in XZ, centred on the origin.

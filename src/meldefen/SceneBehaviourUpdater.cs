@@ -12,15 +12,7 @@ namespace meldefen
 	{
 		private static SceneBehaviourUpdater _active;
 
-		public static SceneBehaviourUpdater active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<SceneBehaviourUpdater>();
-				if (_active == null) _active = new GameObject("SceneBehaviourUpdater").AddComponent<SceneBehaviourUpdater>();
-				return _active;
-			}
-		}
+		public static SceneBehaviourUpdater active => SystemLocator.Get(ref _active);
 
 		private readonly List<SceneBehaviour> behaviours = new List<SceneBehaviour>();
 		private bool isSceneSetUp;

@@ -12,15 +12,7 @@ namespace meldefen.Mapping
 	{
 		private static AreaDataAggregator _active;
 
-		public static AreaDataAggregator active
-		{
-			get
-			{
-				if( _active == null ) _active = FindObjectOfType<AreaDataAggregator>();
-				if( _active == null ) _active = new GameObject( "AreaDataAggregator" ).AddComponent<AreaDataAggregator>();
-				return _active;
-			}
-		}
+		public static AreaDataAggregator active => SystemLocator.Get(ref _active);
 
 		public List<MapBlockArea> mapBlockAreas = new List<MapBlockArea>();
 		public List<ForestArea> treeAreas = new List<ForestArea>();

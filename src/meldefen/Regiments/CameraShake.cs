@@ -10,15 +10,7 @@ namespace meldefen.Regiments
 	{
 		static CameraShake _active;
 
-		public static CameraShake active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<CameraShake>();
-				if (_active == null) _active = new GameObject("CameraShake").AddComponent<CameraShake>();
-				return _active;
-			}
-		}
+		public static CameraShake active => SystemLocator.Get(ref _active);
 
 		/// <summary>Metres of shake per unit of value.</summary>
 		public float valueToMeters = 0.01f;

@@ -9,15 +9,7 @@ namespace meldefen.Regiments
 	{
 		static FadeGroupTransitionManager _active;
 
-		public static FadeGroupTransitionManager active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<FadeGroupTransitionManager>();
-				if (_active == null) _active = new GameObject("FadeGroupTransitionManager").AddComponent<FadeGroupTransitionManager>();
-				return _active;
-			}
-		}
+		public static FadeGroupTransitionManager active => SystemLocator.Get(ref _active);
 
 		public float transitionTime = 0.3f;
 

@@ -11,15 +11,7 @@ namespace meldefen.Regiments.Audio
 	{
 		static AnnouncerReportsManager _active;
 
-		public static AnnouncerReportsManager active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<AnnouncerReportsManager>();
-				if (_active == null) _active = new GameObject("AnnouncerReportsManager").AddComponent<AnnouncerReportsManager>();
-				return _active;
-			}
-		}
+		public static AnnouncerReportsManager active => SystemLocator.Get(ref _active);
 
 		public List<AudioClip> voiceClips = new List<AudioClip>();
 

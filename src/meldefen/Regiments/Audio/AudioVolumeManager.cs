@@ -10,15 +10,7 @@ namespace meldefen.Regiments.Audio
 	{
 		static AudioVolumeManager _active;
 
-		public static AudioVolumeManager active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<AudioVolumeManager>();
-				if (_active == null) _active = new GameObject("AudioVolumeManager").AddComponent<AudioVolumeManager>();
-				return _active;
-			}
-		}
+		public static AudioVolumeManager active => SystemLocator.Get(ref _active);
 
 		/// <summary>
 		/// The effects channel of the game's mixer.

@@ -15,15 +15,7 @@ namespace meldefen.Regiments.InstancedDrawers
     {
         private static DrawManager _active;
 
-        public static DrawManager active
-        {
-            get
-            {
-                if (_active == null) _active = FindObjectOfType<DrawManager>();
-                if (_active == null) _active = new GameObject("DrawManager").AddComponent<DrawManager>();
-                return _active;
-            }
-        }
+        public static DrawManager active => SystemLocator.Get(ref _active);
 
         /// <summary>
         /// True while a draw manager is up, without making one.

@@ -12,15 +12,7 @@ namespace meldefen.Regiments.Navigation
     {
         private static UNavPathfinder _active;
 
-        public static UNavPathfinder active
-        {
-            get
-            {
-                if (_active == null) _active = FindObjectOfType<UNavPathfinder>();
-                if (_active == null) _active = new GameObject("UNavPathfinder").AddComponent<UNavPathfinder>();
-                return _active;
-            }
-        }
+        public static UNavPathfinder active => SystemLocator.Get(ref _active);
 
         public float areaSize = 200f;
         public float cellSize = 2f;

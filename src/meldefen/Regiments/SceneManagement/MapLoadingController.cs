@@ -13,15 +13,7 @@ namespace meldefen.Regiments.SceneManagement
 	{
 		private static MapLoadingController _active;
 
-		public static MapLoadingController active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<MapLoadingController>();
-				if (_active == null) _active = new GameObject("MapLoadingController").AddComponent<MapLoadingController>();
-				return _active;
-			}
-		}
+		public static MapLoadingController active => SystemLocator.Get(ref _active);
 
 		public static event Action SceneLoading;
 		public static event Action SceneActivated;

@@ -9,15 +9,7 @@ namespace meldefen.Regiments.Menu.GUI.SkirmishMenu
 	{
 		static LoadProgressController _active;
 
-		public static LoadProgressController active
-		{
-			get
-			{
-				if (_active == null) _active = FindObjectOfType<LoadProgressController>();
-				if (_active == null) _active = new GameObject("LoadProgressController").AddComponent<LoadProgressController>();
-				return _active;
-			}
-		}
+		public static LoadProgressController active => SystemLocator.Get(ref _active);
 
 		/// <summary>
 		/// How many steps a load has; DisplayProgress(stepCount) is a full bar.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace meldefen.Regiments
+namespace meldefen
 {
     /// <summary>
     /// Finds a game system in the scene, or creates it on a new GameObject when the scene holds none.
