@@ -3,15 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
-
 	public class AnimatorControllerParameter
 	{
 		public string name = "";
-		public AnimatorControllerParameterType type = AnimatorControllerParameterType.Float;
-		public float defaultFloat;
-		public int defaultInt;
-		public bool defaultBool;
 		public int nameHash => Animator.StringToHash(name);
 	}
 
@@ -28,13 +22,9 @@ namespace UnityEngine
 	{
 		public AnimatorControllerParameter[] parameters { get; set; } = new AnimatorControllerParameter[0];
 		public List<string> states = new List<string>();
-		public float speed = 1f;
-		public Avatar avatar;
-		public Object runtimeAnimatorController;
 		readonly Dictionary<int, float> values = new Dictionary<int, float>();
 		AnimatorStateInfo current;
 
-		public int parameterCount => parameters.Length;
 		public AnimatorControllerParameter GetParameter(int index) => parameters[index];
 
 		/// <summary>Switches to the state whose full path or short name hashes to stateNameHash; an unknown state leaves the current one.</summary>
@@ -50,17 +40,11 @@ namespace UnityEngine
 			Debug.LogWarning($"Animator.GotoState: State could not be found ({stateNameHash})");
 		}
 
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => Play(StringToHash(stateName), layer, normalizedTime);
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => current;
 
 		public void SetFloat(int id, float value) => values[id] = value;
-		public void SetFloat(string name, float value) => values[StringToHash(name)] = value;
 		public float GetFloat(int id) => values.TryGetValue(id, out var v) ? v : 0f;
 		public float GetFloat(string name) => GetFloat(StringToHash(name));
-		public void SetBool(int id, bool value) => values[id] = value ? 1f : 0f;
-		public void SetBool(string name, bool value) => SetBool(StringToHash(name), value);
-		public void SetTrigger(int id) => values[id] = 1f;
-		public void SetTrigger(string name) => SetTrigger(StringToHash(name));
 
 		/// <summary>CRC-32 of the UTF-8 bytes, as Unity hashes names.</summary>
 		public static int StringToHash(string name)
@@ -89,14 +73,10 @@ namespace UnityEngine
 	public struct HumanBone
 	{
 		public string boneName;
-		public string humanName;
 	}
 
 	public struct SkeletonBone
 	{
 		public string name;
-		public Vector3 position;
-		public Quaternion rotation;
-		public Vector3 scale;
 	}
 }

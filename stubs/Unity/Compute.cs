@@ -7,8 +7,8 @@ using Unity.Collections;
 
 namespace UnityEngine
 {
-	public enum ComputeBufferType { Default = 0, Raw = 1, Append = 2, Counter = 4, Constant = 8, Structured = 16, IndirectArguments = 256 }
-	public enum ComputeBufferMode { Immutable = 0, Dynamic = 1, SubUpdates = 4 }
+	public enum ComputeBufferType { Default = 0, Append = 2, IndirectArguments = 256 }
+	public enum ComputeBufferMode { Immutable = 0, SubUpdates = 4 }
 
 	/// <summary>count elements of stride bytes, held in a byte array; data goes in and out as typed copies.</summary>
 	public sealed class ComputeBuffer : IDisposable
@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public int count { get; }
 		public int stride { get; }
-		public string name = "";
 
 		public ComputeBuffer(int count, int stride) : this(count, stride, ComputeBufferType.Default, ComputeBufferMode.Immutable) { }
 		public ComputeBuffer(int count, int stride, ComputeBufferType type) : this(count, stride, type, ComputeBufferMode.Immutable) { }
@@ -34,7 +33,6 @@ namespace UnityEngine
 		byte[] D => data ?? throw new InvalidOperationException("ComputeBuffer has been released");
 
 		public void SetData<T>(T[] data) where T : struct => SetData(data, 0, 0, data.Length);
-		public void SetData<T>(List<T> data) where T : struct => SetData(data.ToArray());
 
 		/// <summary>Copies count elements; computeBufferStartIndex counts elements of T.</summary>
 		public void SetData<T>(T[] data, int managedBufferStartIndex, int computeBufferStartIndex, int count) where T : struct
@@ -76,7 +74,6 @@ namespace UnityEngine
 
 		internal uint ReadUInt(int byteOffset) => BitConverter.ToUInt32(D, byteOffset);
 
-		public bool IsValid() => data != null;
 		public void Release() => data = null;
 		public void Dispose() => Release();
 	}
@@ -109,9 +106,6 @@ namespace UnityEngine
 		public void SetBuffer(int kernelIndex, string name, ComputeBuffer buffer) => SetBuffer(kernelIndex, Shader.PropertyToID(name), buffer);
 		public void SetBuffer(int kernelIndex, int nameID, ComputeBuffer buffer) { K(kernelIndex); buffers[(kernelIndex, nameID)] = buffer; }
 		public void SetInt(string name, int val) => values[Shader.PropertyToID(name)] = val;
-		public void SetInt(int nameID, int val) => values[nameID] = val;
-		public void SetFloat(string name, float val) => values[Shader.PropertyToID(name)] = val;
-		public void SetFloat(int nameID, float val) => values[nameID] = val;
 
 		public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ)
 			=> Screenout.Line($"ComputeShader.Dispatch {name} kernel={K(kernelIndex)} groups=({threadGroupsX}, {threadGroupsY}, {threadGroupsZ})");

@@ -23,7 +23,6 @@ namespace UnityEngine
 			return an || bn ? an && bn : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => !IsNull(o);
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
 		public override int GetHashCode() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -157,7 +156,6 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-		public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
 		public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
 		{
@@ -172,7 +170,6 @@ namespace UnityEngine
 			return res.ToArray();
 		}
 	}
-
 
 	/// <summary>The open scene: every live game object in creation order.</summary>
 	static class Scene
@@ -204,13 +201,11 @@ namespace UnityEngine
 		}
 
 		public Transform transform => tr;
-		public GameObject gameObject => this;
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 		public bool CompareTag(string t) => tag == t;
 		public bool activeSelf => activeSelfField;
 		public bool activeInHierarchy => activeSelfField && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
-		public bool isStatic { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -231,10 +226,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public bool TryGetComponent<T>(out T c) { c = GetComponent<T>(); return c != null; }
-		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var res = new List<T>();
@@ -247,17 +239,6 @@ namespace UnityEngine
 			res.AddRange(t.gameObject.GetComponents<T>());
 			foreach (Transform c in t.children) Collect(c, includeInactive, res);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = tr; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default;
-		}
-
-
 
 		internal void DestroyNow()
 		{
@@ -271,7 +252,6 @@ namespace UnityEngine
 		}
 	}
 
-
 	public class Component : Object
 	{
 		internal bool awoken, started;
@@ -281,12 +261,7 @@ namespace UnityEngine
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public bool CompareTag(string t) => gameObject.CompareTag(t);
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type t) => gameObject.GetComponent(t);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public bool TryGetComponent<T>(out T c) => gameObject.TryGetComponent(out c);
-		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 
 		internal virtual void DestroyNow()
 		{
@@ -327,15 +302,7 @@ namespace UnityEngine
 			co.Advance();
 			return co;
 		}
-		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Lifecycle.Send(this, method));
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
-		public void Invoke(string method, float time) => StartCoroutine(InvokeLater(method, time));
-		IEnumerator InvokeLater(string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Lifecycle.Send(this, method);
-		}
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object
@@ -374,10 +341,6 @@ namespace UnityEngine
 		public override bool keepWaiting => Time.realtimeSinceStartup < until;
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-
-
 	/// <summary>A running coroutine: a stack of enumerators, resumed each frame after Update.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -392,8 +355,6 @@ namespace UnityEngine
 			this.owner = owner;
 			stack.Push(routine);
 		}
-
-		internal bool Runs(IEnumerator routine) => stack.Contains(routine);
 
 		internal void Tick()
 		{
@@ -434,7 +395,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get => lr; set => lr = value.normalized; }
 		public Vector3 localScale { get => ls; set => ls = value; }
 		public Transform parent { get => parentTr; set => SetParent(value); }
-		public Transform root => parentTr == null ? this : parentTr.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
@@ -452,36 +412,15 @@ namespace UnityEngine
 			get => parentTr == null ? lr : parentTr.rotation * lr;
 			set => lr = (parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value).normalized;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentTr == null ? ls : Vector3.Scale(parentTr.lossyScale, ls);
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 		public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
 
 		public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
 		public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
 
 		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
-		public void Translate(Vector3 d) => position += rotation * d;
-		public void Translate(Vector3 d, Space space) => position += space == Space.World ? d : rotation * d;
-		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void LookAt(Vector3 target) => LookAt(target, Vector3.up);
-		public void LookAt(Vector3 target, Vector3 up) { if (target != position) rotation = Quaternion.LookRotation(target - position, up); }
-		public void LookAt(Transform target) => LookAt(target.position);
 
-		public Transform Find(string n)
-		{
-			string[] parts = n.Split('/');
-			Transform t = this;
-			foreach (string p in parts)
-			{
-				t = t.children.FirstOrDefault(c => c.gameObject.name == p);
-				if (t == null) return null;
-			}
-			return t;
-		}
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.parentTr) if (t == p) return true;
@@ -512,6 +451,4 @@ namespace UnityEngine
 
 		internal override void DestroyNow() => gameObject.DestroyNow();
 	}
-
-	public enum Space { World, Self }
 }

@@ -9,16 +9,8 @@ namespace UnityEngine
 		static void Out(string line) => Console.Out.WriteLine(line);
 		static string Text(object message) => message == null ? "Null" : message.ToString();
 		public static void Log(object message) => Out(Text(message));
-		public static void Log(object message, Object context) => Out(Text(message));
 		public static void LogWarning(object message) => Out("Warning: " + Text(message));
-		public static void LogWarning(object message, Object context) => LogWarning(message);
-		public static void LogError(object message) => Out("Error: " + Text(message));
 		public static void LogException(Exception e) => Out(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
-		public static void Assert(bool condition, object message = null) { if (!condition) Out("Assertion failed: " + Text(message)); }
-		public static void DrawLine(Vector3 a, Vector3 b) => DrawLine(a, b, Color.white);
-		public static void DrawLine(Vector3 a, Vector3 b, Color color, float duration = 0) => Out("Debug.DrawLine " + a + " " + b + " " + color);
-		public static void DrawRay(Vector3 start, Vector3 dir) => DrawRay(start, dir, Color.white);
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0) => Out("Debug.DrawRay " + start + " " + dir + " " + color);
 	}
 
 	/// <summary>Gizmos in world space: the points printed have Gizmos.matrix applied.</summary>
@@ -38,14 +30,8 @@ namespace UnityEngine
 
 		public static void DrawLine(Vector3 from, Vector3 to) => Out("DrawLine " + W(from) + " " + W(to));
 		public static void DrawRay(Vector3 from, Vector3 direction) => Out("DrawRay " + W(from) + " " + matrix.MultiplyVector(direction));
-		public static void DrawRay(Ray r) => DrawRay(r.origin, r.direction);
 		public static void DrawSphere(Vector3 center, float radius) => Out("DrawSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
-		public static void DrawWireSphere(Vector3 center, float radius) => Out("DrawWireSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
-		public static void DrawCube(Vector3 center, Vector3 size) => Out("DrawCube " + W(center) + " " + size);
 		public static void DrawWireCube(Vector3 center, Vector3 size) => Out("DrawWireCube " + W(center) + " " + size);
-		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Vector3 scale) => Out("DrawMesh " + (mesh == null ? "null" : mesh.name) + " " + W(position));
-		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation) => DrawMesh(mesh, position, rotation, Vector3.one);
-		public static void DrawMesh(Mesh mesh, Vector3 position) => DrawMesh(mesh, position, Quaternion.identity, Vector3.one);
 	}
 
 	public class GUIStyle
@@ -55,7 +41,6 @@ namespace UnityEngine
 		public GUIStyleState normal = new GUIStyleState();
 		public Vector2 contentOffset;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { fontSize = other.fontSize; alignment = other.alignment; normal = new GUIStyleState { textColor = other.normal.textColor }; }
 	}
 
 	public class GUIStyleState
@@ -63,7 +48,7 @@ namespace UnityEngine
 		public Color textColor = Color.black;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter = 4 }
 }
 
 namespace UnityEditor
@@ -73,11 +58,8 @@ namespace UnityEditor
 	/// <summary>The editor's scene-view handles: a label prints one line.</summary>
 	public static class Handles
 	{
-		public static Color color { get; set; } = Color.white;
-		public static void Label(Vector3 position, string text) => Console.Out.WriteLine("Handles.Label " + position + " \"" + text + "\"");
 		public static void Label(Vector3 position, string text, GUIStyle style) =>
 			Console.Out.WriteLine("Handles.Label " + position + " \"" + text + "\" size=" + style.fontSize + " " + style.normal.textColor +
 				(style.contentOffset.y != 0 ? " offset=" + style.contentOffset : ""));
-		public static void DrawLine(Vector3 a, Vector3 b) => Console.Out.WriteLine("Handles.DrawLine " + a + " " + b + " " + color);
 	}
 }

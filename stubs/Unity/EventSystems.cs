@@ -8,9 +8,6 @@ namespace UnityEngine.EventSystems
 		public GameObject gameObject { get; set; }
 		public BaseRaycaster module;
 		public float distance;
-		public Vector3 worldPosition;
-		public Vector2 screenPosition;
-		public bool isValid => module != null && gameObject != null;
 	}
 
 	public class PointerEventData
@@ -40,11 +37,5 @@ namespace UnityEngine.EventSystems
 	public abstract class BaseRaycaster : MonoBehaviour
 	{
 		public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
-	}
-
-	public abstract class BaseInputModule : MonoBehaviour
-	{
-		protected EventSystem eventSystem => GetComponent<EventSystem>();
-		public abstract void Process();
 	}
 }

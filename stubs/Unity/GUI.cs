@@ -1,7 +1,7 @@
 // Part of the stand-in for the Unity engine: immediate-mode GUI and trails (each GUI call prints one line).
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public static class GUI
 	{
@@ -12,21 +12,11 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text) => Screenout.Line($"GUI.Label {R(position)} {text}");
 		public static void Box(Rect position, string text) => Screenout.Line($"GUI.Box {R(position)} {text}");
-
-		/// <summary>Draws the button; nobody clicks it, so it returns false.</summary>
-		public static bool Button(Rect position, string text)
-		{
-			Screenout.Line($"GUI.Button {R(position)} {text}");
-			return false;
-		}
 	}
 
-	/// <summary>Holds its settings; the stand-in keeps no trail points (nothing is drawn), so Clear has none to drop.</summary>
+	/// <summary>Holds its colours; the stand-in keeps no trail points (nothing is drawn).</summary>
 	public class TrailRenderer : Renderer
 	{
 		public Color startColor = Color.white, endColor = Color.white;
-		public float time = 5f;
-		public bool emitting = true;
-		public void Clear() { }
 	}
 }

@@ -231,7 +231,6 @@ namespace UnityEngine
 		public static bool isPlaying => Host.isPlaying;
 	}
 
-
 	public static class Screen
 	{
 		public static int width { get; set; } = 1920;

@@ -62,18 +62,10 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public RequireComponent(Type t) { }
-	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class CreateAssetMenuAttribute : Attribute
 	{
-		public string fileName { get; set; }
 		public string menuName { get; set; }
-		public int order { get; set; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -85,29 +77,21 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public sealed class SpaceAttribute : Attribute
 	{
-		public SpaceAttribute() { }
 		public SpaceAttribute(float height) { }
 	}
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class TextAreaAttribute : Attribute
 	{
 		public TextAreaAttribute() { }
-		public TextAreaAttribute(int minLines, int maxLines) { }
 	}
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public sealed class HeaderAttribute : Attribute
 	{
 		public HeaderAttribute(string header) { }
 	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : Attribute
-	{
-		public TooltipAttribute(string tooltip) { }
-	}
 
 	public class UnityException : Exception
 	{
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 }

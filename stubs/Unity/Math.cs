@@ -16,24 +16,14 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
-		public static Vector2 up => new Vector2(0, 1);
-		public static Vector2 right => new Vector2(1, 0);
-		public float this[int i] { get => i == 0 ? x : y; set { if (i == 0) x = value; else y = value; } }
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public float sqrMagnitude => x * x + y * y;
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
-		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
-		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public bool Equals(Vector2 o) => x == o.x && y == o.y;
 		public override bool Equals(object o) => o is Vector2 v && Equals(v);
 		public override int GetHashCode() => HashCode.Combine(x, y);
@@ -61,20 +51,11 @@ namespace UnityEngine
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
-		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
-		public float this[int i]
-		{
-			get => i == 0 ? x : i == 1 ? y : z;
-			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
-		}
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized => Normalize(this);
-		public void Normalize() { this = Normalize(this); }
 		public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
@@ -110,18 +91,9 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public float this[int i]
-		{
-			get => i == 0 ? x : i == 1 ? y : i == 2 ? z : w;
-			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
-		}
-		public static Vector4 zero => new Vector4(0, 0, 0, 0);
-		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
 		public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
 		public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
 		public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
-		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-		public static Vector4 operator -(Vector4 a) => new Vector4(-a.x, -a.y, -a.z, -a.w);
 		public override string ToString() => "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ", " + Fmt.F(w) + ")";
 	}
 
@@ -142,8 +114,6 @@ namespace UnityEngine
 			Vector3 t = 2f * Vector3.Cross(u, v);
 			return v + q.w * t + Vector3.Cross(u, t);
 		}
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		public static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
@@ -292,20 +262,10 @@ namespace UnityEngine
 					m[r, c] = a[r, 0] * b[0, c] + a[r, 1] * b[1, c] + a[r, 2] * b[2, c] + a[r, 3] * b[3, c];
 			return m;
 		}
-		public static Vector4 operator *(Matrix4x4 a, Vector4 v) => new Vector4(
-			a.m00 * v.x + a.m01 * v.y + a.m02 * v.z + a.m03 * v.w,
-			a.m10 * v.x + a.m11 * v.y + a.m12 * v.z + a.m13 * v.w,
-			a.m20 * v.x + a.m21 * v.y + a.m22 * v.z + a.m23 * v.w,
-			a.m30 * v.x + a.m31 * v.y + a.m32 * v.z + a.m33 * v.w);
 		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) { for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false; return true; }
 		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !(a == b);
 		public override bool Equals(object o) => o is Matrix4x4 m && m == this;
 		public override int GetHashCode() => HashCode.Combine(m00, m11, m22, m03, m13, m23);
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			Vector4 v = this * new Vector4(p.x, p.y, p.z, 1);
-			return new Vector3(v.x, v.y, v.z) / v.w;
-		}
 		public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
 			m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
 		public Vector3 MultiplyVector(Vector3 p) => new Vector3(
@@ -315,8 +275,6 @@ namespace UnityEngine
 			Vector3 x = r * new Vector3(s.x, 0, 0), y = r * new Vector3(0, s.y, 0), z = r * new Vector3(0, 0, s.z);
 			return new Matrix4x4(new Vector4(x.x, x.y, x.z, 0), new Vector4(y.x, y.y, y.z, 0), new Vector4(z.x, z.y, z.z, 0), new Vector4(t.x, t.y, t.z, 1));
 		}
-		public static Matrix4x4 Translate(Vector3 t) => TRS(t, Quaternion.identity, Vector3.one);
-		public static Matrix4x4 Rotate(Quaternion q) => TRS(Vector3.zero, q, Vector3.one);
 		public static Matrix4x4 Scale(Vector3 s) => TRS(Vector3.zero, Quaternion.identity, s);
 		public static Matrix4x4 Perspective(float fov, float aspect, float near, float far)
 		{
@@ -358,7 +316,6 @@ namespace UnityEngine
 			return res;
 		}
 		public Quaternion rotation => Quaternion.FromMatrix(((Vector3)GetColumn(0)).normalized, ((Vector3)GetColumn(1)).normalized, ((Vector3)GetColumn(2)).normalized);
-		public Vector3 lossyScale => new Vector3(((Vector3)GetColumn(0)).magnitude, ((Vector3)GetColumn(1)).magnitude, ((Vector3)GetColumn(2)).magnitude);
 		public override string ToString()
 		{
 			string s = "";
@@ -374,35 +331,27 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
 		public static float Abs(float f) => Math.Abs(f);
-		public static int Abs(int f) => Math.Abs(f);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Tan(float f) => (float)Math.Tan(f);
-		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 		public static float Exp(float f) => (float)Math.Exp(f);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log(float f, float b) => (float)Math.Log(f, b);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Min(params float[] v) { if (v.Length == 0) return 0; float m = v[0]; foreach (float f in v) if (f < m) m = f; return m; }
 		public static int Min(int a, int b) => a < b ? a : b;
-		public static int Min(params int[] v) { if (v.Length == 0) return 0; int m = v[0]; foreach (int f in v) if (f < m) m = f; return m; }
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static float Max(params float[] v) { if (v.Length == 0) return 0; float m = v[0]; foreach (float f in v) if (f > m) m = f; return m; }
 		public static int Max(int a, int b) => a > b ? a : b;
-		public static int Max(params int[] v) { if (v.Length == 0) return 0; int m = v[0]; foreach (int f in v) if (f > m) m = f; return m; }
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
@@ -414,7 +363,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color black => new Color(0, 0, 0, 1);
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color red => new Color(1, 0, 0, 1);
@@ -423,13 +371,7 @@ namespace UnityEngine
 		public static Color cyan => new Color(0, 1, 1, 1);
 		public static Color magenta => new Color(1, 0, 1, 1);
 		public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
-		public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		public static Color operator /(Color c, float d) => new Color(c.r / d, c.g / d, c.b / d, c.a / d);
-		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-		public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-		public static bool operator ==(Color x, Color y) => x.Equals(y);
-		public static bool operator !=(Color x, Color y) => !x.Equals(y);
 		public bool Equals(Color o) => r == o.r && g == o.g && b == o.b && a == o.a;
 		public override bool Equals(object o) => o is Color c && Equals(c);
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
@@ -447,10 +389,6 @@ namespace UnityEngine
 		public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
 		public void SetMinMax(Vector3 mn, Vector3 mx) { extents = (mx - mn) * 0.5f; center = mn + extents; }
 		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public void Expand(float amount) => extents += Vector3.one * (amount * 0.5f);
-		public bool Contains(Vector3 p) =>
-			p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 		public override string ToString() => "Center: " + center + ", Extents: " + extents;
 	}
 
@@ -459,12 +397,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
-		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-		public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
 		public override string ToString() => "(x:" + Fmt.F(x) + ", y:" + Fmt.F(y) + ", width:" + Fmt.F(width) + ", height:" + Fmt.F(height) + ")";
 	}
 
@@ -473,7 +405,6 @@ namespace UnityEngine
 		public Vector3 origin;
 		Vector3 dir;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
-		public Vector3 direction { get => dir; set => dir = value.normalized; }
 		public Vector3 GetPoint(float d) => origin + dir * d;
 		public override string ToString() => "Origin: " + origin + ", Dir: " + dir;
 	}
@@ -490,16 +421,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
-		public Plane(Vector3 a, Vector3 b, Vector3 c) : this(Vector3.Cross(b - a, c - a), a) { }
-		public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
-		public bool Raycast(Ray ray, out float enter)
-		{
-			float vd = Vector3.Dot(ray.direction, normal);
-			float nd = -Vector3.Dot(ray.origin, normal) - distance;
-			if (Math.Abs(vd) < 1e-10f) { enter = 0; return false; }
-			enter = nd / vd;
-			return enter > 0;
-		}
 	}
 
 	public static class Random

@@ -1,6 +1,5 @@
-// Part of the stand-in for the Unity engine: Unity.Mathematics vectors, the profiler marker and the active scene.
+// Part of the stand-in for the Unity engine: Unity.Mathematics vectors, the profiler marker and the scene.
 #pragma warning disable CS8981 // Unity.Mathematics names its types in lower case
-using System;
 using UnityEngine;
 
 namespace Unity.Mathematics
@@ -10,13 +9,6 @@ namespace Unity.Mathematics
 		public float x, y, z;
 		public float3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static implicit operator float3(Vector3 v) => new float3(v.x, v.y, v.z);
-		public static implicit operator Vector3(float3 v) => new Vector3(v.x, v.y, v.z);
-		public static float3 operator +(float3 a, float3 b) => new float3(a.x + b.x, a.y + b.y, a.z + b.z);
-		public static float3 operator -(float3 a, float3 b) => new float3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public static float3 operator *(float3 a, float3 b) => new float3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static float3 operator *(float3 a, float s) => new float3(a.x * s, a.y * s, a.z * s);
-		public static float3 operator *(float s, float3 a) => a * s;
-		public static float3 operator /(float3 a, float s) => new float3(a.x / s, a.y / s, a.z / s);
 		public override string ToString() => $"float3({x}f, {y}f, {z}f)";
 	}
 
@@ -32,7 +24,6 @@ namespace Unity.Mathematics
 		public quaternion(float x, float y, float z, float w) => value = new float4(x, y, z, w);
 		public static readonly quaternion identity = new quaternion(0f, 0f, 0f, 1f);
 		public static implicit operator quaternion(Quaternion q) => new quaternion(q.x, q.y, q.z, q.w);
-		public static implicit operator Quaternion(quaternion q) => new Quaternion(q.value.x, q.value.y, q.value.z, q.value.w);
 	}
 }
 
@@ -43,30 +34,10 @@ namespace Unity.Profiling
 	{
 		public readonly string name;
 		public ProfilerMarker(string name) => this.name = name;
-		public void Begin() { }
-		public void End() { }
-		public AutoScope Auto() => default;
-
-		public struct AutoScope : IDisposable
-		{
-			public void Dispose() { }
-		}
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-		public bool isLoaded;
-		public bool IsValid() => !string.IsNullOrEmpty(name);
-	}
-
-	public static class SceneManager
-	{
-		static Scene active = new Scene { name = "SampleScene", isLoaded = true };
-		public static Scene GetActiveScene() => active;
-		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; active = scene; return true; }
-	}
+	public struct Scene { }
 }

@@ -17,19 +17,11 @@ namespace UnityEngine
 
 		public Vector3[] vertices { get => Cp(_vertices); set => _vertices = Cp(value); }
 		public Vector3[] normals { get => Cp(_normals); set => _normals = Cp(value); }
-		public Vector4[] tangents { get => Cp(_tangents); set => _tangents = Cp(value); }
 		public Color[] colors { get => Cp(_colors); set => _colors = Cp(value); }
 		public Vector2[] uv { get => Cp(_uv); set => _uv = Cp(value); }
-		public Vector2[] uv2 { get => Cp(_uv2); set => _uv2 = Cp(value); }
 		public Vector2[] uv4 { get => Cp(_uv4); set => _uv4 = Cp(value); }
 		public Bounds bounds { get; set; }
 		public int vertexCount => _vertices.Length;
-
-		public int subMeshCount
-		{
-			get => _subs.Length;
-			set { var s = new int[Math.Max(1, value)][]; for (int i = 0; i < s.Length; i++) s[i] = i < _subs.Length ? _subs[i] : new int[0]; _subs = s; }
-		}
 
 		/// <summary>All submeshes' indices, one after the other; setting makes one submesh and recalculates the bounds.</summary>
 		public int[] triangles
@@ -41,23 +33,6 @@ namespace UnityEngine
 		static T[] Cp<T>(T[] a) => a == null ? new T[0] : (T[])a.Clone();
 
 		public uint GetIndexCount(int submesh) => (uint)_subs[submesh].Length;
-
-		public void SetTriangles(int[] triangles, int submesh, bool calculateBounds = true)
-		{
-			if (submesh >= _subs.Length) subMeshCount = submesh + 1;
-			var s = (int[][])_subs.Clone();
-			s[submesh] = Cp(triangles);
-			_subs = s;
-			if (calculateBounds) RecalculateBounds();
-		}
-
-		public void Clear(bool keepVertexLayout = true)
-		{
-			_vertices = _normals = new Vector3[0]; _tangents = new Vector4[0]; _colors = new Color[0];
-			_uv = _uv2 = _uv4 = new Vector2[0];
-			_subs = _subs.Select(s => new int[0]).ToArray();
-			bounds = default;
-		}
 
 		public void RecalculateBounds()
 		{
@@ -158,63 +133,20 @@ namespace UnityEngine
 		public int subMeshIndex;
 		public Matrix4x4 transform;
 		public Vector4 lightmapScaleOffset;
-		public Vector4 realtimeLightmapScaleOffset;
 	}
 
 	public class MeshFilter : Component
 	{
-		Mesh _shared; bool _owned;
-		public Mesh sharedMesh { get => _shared; set { _shared = value; _owned = false; } }
-
-		/// <summary>The filter's own copy of the shared mesh, made on first access as Unity does.</summary>
-		public Mesh mesh
-		{
-			get
-			{
-				if (!_owned && _shared != null) { var n = _shared.name; _shared = Instantiate(_shared); _shared.name = n + " Instance"; _owned = true; }
-				return _shared;
-			}
-			set { _shared = value; _owned = value != null; }
-		}
+		public Mesh sharedMesh { get; set; }
 	}
 
 	public class Renderer : Component
 	{
-		Material _shared; bool _owned;
 		MaterialPropertyBlock _block;
-		public bool enabled = true;
-		public Material sharedMaterial { get => _shared; set { _shared = value; _owned = false; } }
-
-		/// <summary>The renderer's own copy of the shared material, made on first access.</summary>
-		public Material material
-		{
-			get
-			{
-				if (!_owned && _shared != null) { var n = _shared.name; _shared = new Material(_shared) { name = n + " (Instance)" }; _owned = true; }
-				return _shared;
-			}
-			set { _shared = value; _owned = value != null; }
-		}
+		public Material sharedMaterial { get; set; }
 
 		/// <summary>Keeps a copy of the block's values (a later change to the block is not seen until set again).</summary>
 		public void SetPropertyBlock(MaterialPropertyBlock properties) => _block = properties?.Clone();
-		public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.CopyFrom(_block);
-
-		protected virtual Mesh drawnMesh => GetComponent<MeshFilter>()?.sharedMesh;
-
-		/// <summary>World-space box around the drawn mesh's bounds.</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				var m = drawnMesh;
-				if (m == null) return new Bounds(transform.position, Vector3.zero);
-				var b = m.bounds; var w = transform.localToWorldMatrix;
-				var r = new Bounds(w.MultiplyPoint3x4(b.min), Vector3.zero);
-				for (int i = 1; i < 8; i++) r.Encapsulate(w.MultiplyPoint3x4(b.center + Vector3.Scale(b.extents, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
-				return r;
-			}
-		}
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -222,19 +154,12 @@ namespace UnityEngine
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh { get; set; }
-		public Transform[] bones = new Transform[0];
-		public Transform rootBone;
-		protected override Mesh drawnMesh => sharedMesh;
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled = true;
-	}
+	public class Collider : Component { }
 
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex;
 	}
 }

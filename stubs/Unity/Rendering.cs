@@ -15,17 +15,11 @@ namespace UnityEngine
 	public class Shader : Object
 	{
 		static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-		static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
 
 		/// <summary>A stable id per property name for the whole run.</summary>
 		public static int PropertyToID(string name)
 		{
 			lock (ids) { if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1; return id; }
-		}
-
-		public static Shader Find(string name)
-		{
-			lock (found) { if (!found.TryGetValue(name, out var s)) found[name] = s = new Shader { name = name }; return s; }
 		}
 	}
 
@@ -33,42 +27,19 @@ namespace UnityEngine
 	public class MaterialPropertyBlock
 	{
 		internal Dictionary<int, object> values = new Dictionary<int, object>();
-		public bool isEmpty => values.Count == 0;
 		public void Clear() => values.Clear();
 		internal MaterialPropertyBlock Clone() => new MaterialPropertyBlock { values = new Dictionary<int, object>(values) };
-		internal void CopyFrom(MaterialPropertyBlock b) => values = b == null ? new Dictionary<int, object>() : new Dictionary<int, object>(b.values);
-		internal T Get<T>(string name) => values.TryGetValue(Shader.PropertyToID(name), out var v) && v is T t ? t : default;
 		internal void Set(string name, object v) => values[Shader.PropertyToID(name)] = v;
 
 		public void SetFloat(string name, float value) => Set(name, value);
-		public void SetFloat(int id, float value) => values[id] = value;
-		public void SetVector(string name, Vector4 value) => Set(name, value);
-		public void SetColor(string name, Color value) => Set(name, value);
 		public void SetMatrix(string name, Matrix4x4 value) => Set(name, value);
 		public void SetBuffer(string name, ComputeBuffer value) => Set(name, value);
-		public void SetBuffer(int id, ComputeBuffer value) => values[id] = value;
-		public float GetFloat(string name) => Get<float>(name);
-		public Matrix4x4 GetMatrix(string name) => Get<Matrix4x4>(name);
 	}
 
 	public class Material : Object
 	{
-		MaterialPropertyBlock p = new MaterialPropertyBlock();
 		public Shader shader;
-		public bool enableInstancing;
-
 		public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-		public Material(Material source) { shader = source.shader; name = source.name; enableInstancing = source.enableInstancing; p = source.p.Clone(); }
-
-		public Color color { get => p.Get<Color>("_Color"); set => p.Set("_Color", value); }
-		public bool HasProperty(string name) => p.values.ContainsKey(Shader.PropertyToID(name));
-		public void SetFloat(string name, float value) => p.Set(name, value);
-		public void SetVector(string name, Vector4 value) => p.Set(name, value);
-		public void SetColor(string name, Color value) => p.Set(name, value);
-		public void SetBuffer(string name, ComputeBuffer value) => p.Set(name, value);
-		public void SetBuffer(int id, ComputeBuffer value) => p.SetBuffer(id, value);
-		public void SetTexture(string name, Texture value) => p.Set(name, value);
-		public float GetFloat(string name) => p.GetFloat(name);
 	}
 
 	public class Texture : Object
@@ -81,25 +52,23 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15 }
+	public enum RenderTextureFormat { ARGB32 = 0, Default = 7, RGHalf = 13 }
 
 	public class RenderTexture : Texture
 	{
 		public int depth;
 		public RenderTextureFormat format;
-		bool created;
 
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format = RenderTextureFormat.Default)
 		{
 			this.width = width; this.height = height; this.depth = depth; this.format = format;
 		}
 
-		public bool Create() => created = true;
-		public bool IsCreated() => created;
-		public void Release() => created = false;
+		public bool Create() => true;
+		public void Release() { }
 	}
 
-	[Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+	[Flags] public enum DepthTextureMode { None = 0, Depth = 1, MotionVectors = 4 }
 
 	public static class Graphics
 	{
@@ -111,13 +80,6 @@ namespace UnityEngine
 			int argsOffset = 0, MaterialPropertyBlock properties = null, ShadowCastingMode castShadows = ShadowCastingMode.On,
 			bool receiveShadows = true, int layer = 0, Camera camera = null, LightProbeUsage lightProbeUsage = LightProbeUsage.BlendProbes)
 			=> Screenout.Line($"Graphics.DrawMeshInstancedIndirect mesh={Screenout.N(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
-
-		public static void DrawMeshInstanced(Mesh mesh, int submeshIndex, Material material, Matrix4x4[] matrices, int count = -1,
-			MaterialPropertyBlock properties = null, ShadowCastingMode castShadows = ShadowCastingMode.On, bool receiveShadows = true, int layer = 0, Camera camera = null)
-			=> Screenout.Line($"Graphics.DrawMeshInstanced mesh={Screenout.N(mesh)} count={(count < 0 ? matrices.Length : count)}");
-
-		public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer, Camera camera = null, int submeshIndex = 0, MaterialPropertyBlock properties = null)
-			=> Screenout.Line($"Graphics.DrawMesh mesh={Screenout.N(mesh)} at={matrix.MultiplyPoint3x4(Vector3.zero)}");
 
 		public static void ExecuteCommandBuffer(CommandBuffer buffer) => buffer.Execute();
 	}
@@ -198,7 +160,6 @@ namespace UnityEngine
 		float[] distances = new float[0];
 		int count;
 		Transform refTransform;
-		Vector3 refPoint;
 		bool disposed;
 
 		public Camera targetCamera { get; set; }
@@ -206,14 +167,13 @@ namespace UnityEngine
 		public void SetBoundingSphereCount(int count) => this.count = count;
 		public void SetBoundingDistances(float[] distances) => this.distances = (float[])distances.Clone();
 		public void SetDistanceReferencePoint(Transform point) => refTransform = point;
-		public void SetDistanceReferencePoint(Vector3 point) { refTransform = null; refPoint = point; }
 
 		/// <summary>The first band whose distance the sphere's surface is nearer than; distances.Length beyond the last.</summary>
 		public int GetDistance(int index)
 		{
 			if (disposed) throw new ObjectDisposedException(nameof(CullingGroup));
 			var s = spheres[index];
-			float d = Vector3.Distance(refTransform != null ? refTransform.position : refPoint, s.position) - s.radius;
+			float d = Vector3.Distance(refTransform != null ? refTransform.position : Vector3.zero, s.position) - s.radius;
 			int band = 0;
 			while (band < distances.Length && d >= distances[band]) band++;
 			return band;
@@ -231,26 +191,19 @@ namespace UnityEngine
 		public void Dispose() => disposed = true;
 	}
 
-	/// <summary>Layers as the project's settings name them: Unity's built-in ones; SetLayerName names user layers.</summary>
+	/// <summary>Layers as the project's settings name them: Unity's built-in ones.</summary>
 	public struct LayerMask
 	{
 		static readonly string[] names = "Default,TransparentFX,Ignore Raycast,,Water,UI,,,,,,,,,,,,,,,,,,,,,,,,,,".Split(',');
-		public int value;
-		public static implicit operator int(LayerMask m) => m.value;
-		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-
-		public static void SetLayerName(int layer, string name) => names[layer] = name ?? "";
-		public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] : "";
 		public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(names, name);
-		public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
 	}
 }
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-	public enum LightProbeUsage { Off = 0, BlendProbes = 1, UseProxyVolume = 2, CustomProvided = 4 }
-	public enum BuiltinRenderTextureType { None = 0, CurrentActive = 1, CameraTarget = 2, Depth = 3, DepthNormals = 4, GBuffer0 = 10, GBuffer1, GBuffer2, GBuffer3, Reflections, MotionVectors }
+	public enum ShadowCastingMode { Off, On }
+	public enum LightProbeUsage { BlendProbes = 1 }
+	public enum BuiltinRenderTextureType { CameraTarget = 2, MotionVectors = 15 }
 
 	public static class GraphicsSettings
 	{
@@ -262,7 +215,6 @@ namespace UnityEngine.Rendering
 		readonly string what;
 		RenderTargetIdentifier(string what) => this.what = what;
 		public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType t) => new RenderTargetIdentifier(t.ToString());
-		public static implicit operator RenderTargetIdentifier(Texture tex) => new RenderTargetIdentifier(Screenout.N(tex));
 		public override string ToString() => what ?? "None";
 	}
 
@@ -274,16 +226,12 @@ namespace UnityEngine.Rendering
 		public void Clear() => commands.Clear();
 		public void Dispose() => commands.Clear();
 
-		public void SetRenderTarget(RenderTargetIdentifier rt) => commands.Add(() => $"SetRenderTarget {rt}");
 		public void SetRenderTarget(RenderTargetIdentifier color, RenderTargetIdentifier depth) => commands.Add(() => $"SetRenderTarget color={color} depth={depth}");
 
 		/// <summary>The instance count is read from the args buffer when the buffer is executed.</summary>
 		public void DrawMeshInstancedIndirect(Mesh mesh, int submeshIndex, Material material, int shaderPass, ComputeBuffer bufferWithArgs,
 			int argsOffset = 0, MaterialPropertyBlock properties = null)
 			=> commands.Add(() => $"DrawMeshInstancedIndirect mesh={Screenout.N(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
-
-		public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex = 0, int shaderPass = -1, MaterialPropertyBlock properties = null)
-			=> commands.Add(() => $"DrawMesh mesh={Screenout.N(mesh)} at={matrix.MultiplyPoint3x4(Vector3.zero)}");
 
 		internal void Execute()
 		{
