@@ -94,11 +94,11 @@ public class GeometryTests
 	{
 		var c = Play.Add<TEST_Baryc>();
 		Play.Set(c, "tr0", At(0, 0, 0));
-		Play.Set(c, "tr1", At(10, 2, 0));
+		Play.Set(c, "tr1", At(10, 2, 5));
 		Play.Set(c, "tr2", At(0, 4, 10));
-		Play.Set(c, "refTr", At(2, 50, 3));
+		Play.Set(c, "refTr", At(2, 50, 4));
 		var output = Play.Capture(() => Host.DrawGizmos());
-		Assert.Contains("DrawSphere (2.00, 1.60, 3.00) r=1", output);
+		Assert.Contains("DrawSphere (2.00, 1.60, 4.00) r=1", output);
 		foreach (var s in new[] { "U: 0.50", "V: 0.20", "W: 0.30" }) Assert.Contains(s, output);
 	}
 
@@ -109,12 +109,13 @@ public class GeometryTests
 		var target = At(5, 2, 0);
 		var child = At(5, 2.5f, 0);
 		child.SetParent(target);
+		target.localScale = 2 * Vector3.one; // the child's mesh spans y 1..5 in the world
 		var mesh = new Mesh { vertices = new[] { -Vector3.one, Vector3.one } };
 		child.gameObject.AddComponent<MeshFilter>().sharedMesh = mesh;
 		Play.Set(c, "targetGO", target.gameObject);
 		var output = Play.Capture(() => Host.DrawGizmos());
-		Assert.Contains("DrawWireCube (0.00, 0.50, 0.00) (2.00, 2.00, 2.00)", output);
-		Assert.Contains("DrawSphere (5.00, 1.50, 0.00)", output);
+		Assert.Contains("DrawWireCube (0.00, 1.00, 0.00) (4.00, 4.00, 4.00)", output);
+		Assert.Contains("DrawSphere (5.00, 1.00, 0.00)", output);
 	}
 
 	static MPath L(bool closed) => new MPath(new List<Vector3> { Vector3.zero, new Vector3(10, 0, 0), new Vector3(10, 0, 10) }, closed);
@@ -148,6 +149,7 @@ public class GeometryTests
 		var loop = new MPathWalker(L(true));
 		var seam = loop.WalkAndTake(new Vector3(5, 5, 5), new Vector3(5, 0, 0), true);
 		Near(new[] { new Vector3(5, 0, 5), Vector3.zero, new Vector3(5, 0, 0) }, seam.points);
+		Near(new[] { new Vector3(5, 0, 5), new Vector3(10, 0, 10), new Vector3(10, 0, 0), new Vector3(5, 0, 0) }, loop.WalkAndTake(seam.First, seam.Last, false).points);
 
 		open.InsertPoint(new Vector3(10, 0, 4));
 		open.InsertPoint(new Vector3(4, 0, 0));

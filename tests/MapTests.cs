@@ -104,7 +104,9 @@ public class MapTests
 		pp.mapPath = Path<MapOpenPath>( null, 0, 0, 50, 0, 100, 50 );
 		pp.mapPath.transform.position = new V( 0, 0, 10 );
 		pp.refTr = At( 20, 0, 40 );
-		Assert.Contains( "\"30.0\"", Draw() );
+		o = Draw();
+		Assert.Contains( "\"30.0\"", o );
+		Assert.Contains( "(25.00, 0.00, 10.00) \"0\"", o ); // the picked segment's index
 
 		// Smoothed, the square bulges to x = 112.5 mid-side.
 		var sd = Play.Add<meldefen.Regiments.TEST_MShapeDist>();

@@ -26,18 +26,9 @@ public class PlatoonTests
 		return p;
 	}
 
-	static T Event<T>(string name) where T : SpawnPlatoonScriptEvent
-	{
-		var e = Play.On<T>(name);
-		e.pltParams = Params(name);
-		return e;
-	}
+	static T Event<T>(string name) where T : SpawnPlatoonScriptEvent { var e = Play.On<T>(name); e.pltParams = Params(name); return e; }
 
-	static void Start(int frames = 1)
-	{
-		Host.EnterPlayMode();
-		Host.Step(0.1f, frames);
-	}
+	static void Start(int n = 1) { Host.EnterPlayMode(); Host.Step(0.1f, n); }
 
 	[Fact]
 	public void KillHiScore()
@@ -51,8 +42,9 @@ public class PlatoonTests
 		Start(17);
 		var r = KillReporter.active.unitLossReports;
 		Assert.Equal("14 Kill1,8 Kill2,26 CoyKill,26 alliedLoss", string.Join(",", r.GroupBy(l => l.tag).Select(g => g.Count() + " " + g.Key)));
-		PlatoonCore plt2 = s[0].lastSpawnedInstance, eny = e[3].lastSpawnedInstance;
+		PlatoonCore plt2 = s[0].lastSpawnedInstance, coy = s[2].lastSpawnedInstance, eny = e[3].lastSpawnedInstance;
 		Assert.All(r.Take(14), l => Assert.Equal((plt2.callsign, plt2.parameters, plt2.stack), (l.killerCallsign, l.killerParams, l.killerStack)));
+		Assert.Contains(r, l => l.killerCallsign.StartsWith("slave") && l.killerStack == coy.stack);
 		Assert.All(r.Skip(48), l => Assert.Equal((eny.callsign, e[4].pltParams, eny.commander), (l.killerCallsign, l.lossParams, l.lossCmdr)));
 	}
 
@@ -62,11 +54,10 @@ public class PlatoonTests
 		var t = Play.Add<TEST_DeadBoidSpawner>();
 		t.spawnPlt = Event<SpawnDamagedPlatoonScriptEvent>("dmg");
 		Start();
-		var plt = (PlatoonBaseClass)t.spawnPlt.lastSpawnedInstance;
 		foreach (var _ in "KK") { Host.PressKey(KeyCode.K); Host.Step(0.02f, 2); }
 		var bodies = Object.FindObjectOfType<DeadBoidController>().transform;
 		Assert.Equal(2, bodies.childCount);
-		Assert.Equal(plt.dismounts.dismSquads.squads[0].boids[0].transform.position, bodies.GetChild(1).position);
+		Assert.Equal(((PlatoonBaseClass)t.spawnPlt.lastSpawnedInstance).dismounts.dismSquads.squads[0].boids[0].transform.position, bodies.GetChild(1).position);
 	}
 
 	[Fact]
@@ -90,7 +81,7 @@ public class PlatoonTests
 		var t = Play.Add<TEST_GroupDestinations>();
 		GameObject At(float x, float z) => new GameObject { transform = { position = new Vector3(x, 0, z) } };
 		(t.plts, t.rearPlts, t.desination) = (new() { At(50, 0), At(-50, 0), At(0, 0) }, new() { At(0, -20) }, At(0, 200));
-		string g = Play.Capture(() => Host.DrawGizmos());
+		var g = Play.Capture(() => Host.DrawGizmos());
 		foreach (var x in new[] { "-50.00", "0.00", "50.00" })
 			Assert.Contains($"DrawLine ({x}, 0.00, 0.00) ({x}, 0.00, 200.00) RGBA(0.000, 1.000", g);
 	}
@@ -109,8 +100,7 @@ public class PlatoonTests
 			pcds.Skip(1).ToList().ForEach(p => p.maxUnitCount.value = 1);
 			Play.Call(t, "Merge", new PCDGroup<NodeZone>(null, pcds));
 			Assert.False(pcds[0].maxUnitCount.isSet);
-			var aa = pcds.Where(p => p.pltParams == t.pltAA).Select(p => p.maxUnitCount.value).OrderBy(v => v);
-			Assert.Contains(string.Join("", aa), new[] { "23", "122" });
+			Assert.Contains(string.Concat(pcds.Where(p => p.pltParams == t.pltAA).Select(p => p.maxUnitCount.value).OrderBy(v => v)), new[] { "23", "122" });
 			Assert.Equal(2, pcds.Single(p => p.pltParams == aa2).maxUnitCount.value);
 		}
 	}
@@ -124,6 +114,7 @@ public class PlatoonTests
 		var plt = t.pltSpawner.lastSpawnedInstance;
 		var log = Play.Lines(Play.Capture(() => Play.Call(t, "TeleportAndRecord")));
 		Assert.Equal(new[] { "Plt Pos Before:  (0.00, 0.00, 0.00)", $"Plt Pos After:  {plt.position}" }, log);
+		Assert.NotEqual(Vector3.zero, plt.position);
 	}
 
 	[Fact]
@@ -140,7 +131,7 @@ public class PlatoonTests
 		Host.SetMousePosition(new Vector3(960, 540));
 		Host.PressKey(KeyCode.T);
 		Host.Step();
-		Assert.All(plts.Take(2), p => Assert.True(Vector3.Distance(p.units[0].transform.position, new Vector3(-15, 5, -5)) < 0.01f));
+		Assert.All(plts.Take(2), p => Assert.Equal("(-15.00, 5.00, -5.00)", p.units[0].transform.position.ToString()));
 		Assert.Equal(Vector3.one * 3, plts[2].position);
 	}
 
@@ -185,9 +176,9 @@ public class PlatoonTests
 		pm.LazilyInitializeNewPool(x, 2);
 		pm.LazilyInitializeNewPool(x, 5);
 		GameObject Take() => PoolsManager.Instantiate(x, Vector3.up, Quaternion.identity, null, true);
-		var a = new System.Collections.Generic.List<GameObject>();
-		Assert.Equal("Warning: Pool miss: x (1 misses)\n", Play.Capture(() => a.AddRange(new[] { Take(), Take(), Take() })));
-		a.ForEach(pm.Release);
+		GameObject[] a = null;
+		Assert.Equal("Warning: Pool miss: x (1 misses)\n", Play.Capture(() => a = new[] { Take(), Take(), Take() }));
+		foreach (var g in a) pm.Release(g);
 		Assert.Empty(Play.Capture(() => Assert.Contains(Take(), a)));
 		Assert.Single(a, g => g.activeSelf && g.transform.position == Vector3.up && g.transform.parent == null);
 	}
@@ -196,7 +187,7 @@ public class PlatoonTests
 	public void FormationSlotOrder()
 	{
 		var two = new TwoLineFormation(3);
-		var plts = new[] { 2, 1, 0 }.Select(i => Play.On<PlatoonCore>()).ToList();
+		var plts = "abc".Select(_ => Play.On<PlatoonCore>()).ToList();
 		plts.ForEach(two.AddPlatoon);
 		two.SetFormationOrigin(Vector3.zero, Quaternion.identity, Vector3.one * 20);
 		Assert.Equal(new[] { -10f, 10, 0 }, plts.Select(p => two.GetPoint(p).position.x));

@@ -59,20 +59,18 @@ public class RenderingTests
 		t.zCount = 5;
 		Host.EnterPlayMode();
 		Assert.Equal(2, Step("mesh=box count=20", 2));
-		DrawManager.active.ClearRecords();
-		Assert.Equal(1, Step("mesh=box count=20"));
-		t.enabled = false;
-		Assert.Equal(0, Step("mesh=box"));
 		var dm = DrawManager.active;
 		int calls = 0;
 		dm.RegisterPDU(() => calls++, out int a);
-		dm.RegisterPDU(() => calls += 10, out int b);
-		dm.RegisterClear(() => calls += 100, out int c);
+		dm.RegisterPDU(() => calls += 10, out _);
+		dm.RegisterClear(() => calls += 100, out _);
 		dm.UnregisterPDU(a);
 		dm.UnregisterClear(a);
-		Host.Step();
-		dm.ClearRecords();
-		Assert.Equal(110, calls);
+		meldefen.Regiments.SceneManagement.MapLoadingController.active.LoadMap(null, null, null);
+		Assert.Equal(3, Step("mesh=box count=20", 3));
+		Assert.Equal(130, calls);
+		t.enabled = false;
+		Assert.Equal(0, Step("mesh=box"));
 	}
 
 	[Fact]
@@ -110,7 +108,7 @@ public class RenderingTests
 		Host.PressKey(KeyCode.J);
 		Assert.Equal(2, Step("GUI.DrawTexture"));
 		var cb = Play.On<TEST_CommandBuffer>();
-		bool Listens() => Camera.onPreCull?.GetInvocationList().Any(d => d.Target == cb) == true;
+		bool Listens() => Camera.onPreCull?.GetInvocationList().Any(d => d.Target == (object)cb) == true;
 		Assert.True(Listens());
 		cb.enabled = false;
 		Assert.False(Listens());
@@ -138,13 +136,13 @@ public class RenderingTests
 	[Fact]
 	public void CullingBandsInGizmos()
 	{
-		Cam();
+		var c = Cam().transform.position = new Vector3(30, 0, 0);
 		var t = Play.On<TEST_CGGroups>();
 		Host.EnterPlayMode();
 		Host.Step();
 		var pts = Play.Get<List<Vector3>>(t, "points");
 		for (t.bandToDisplay = 0; t.bandToDisplay < 3; t.bandToDisplay++)
-			Assert.Equal(pts.Count(p => Mathf.Max(0, Mathf.FloorToInt((p.magnitude - 2.5f) / 25f)) == t.bandToDisplay),
+			Assert.Equal(pts.Count(p => Mathf.Max(0, Mathf.FloorToInt(((p - c).magnitude - 2.5f) / 25f)) == t.bandToDisplay),
 				Count(Play.Capture(() => Host.DrawGizmos()), "r=2.5"));
 	}
 

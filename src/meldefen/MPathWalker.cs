@@ -31,7 +31,7 @@ namespace meldefen
 			var d = 0f;
 			for( var i = 0; i < pts.Count; i++ )
 			{
-				pointDatas.Add( new MPointData( i, pts[i], d ) );
+				pointDatas.Add( new MPointData( pts[i], d ) );
 				if( i >= path.IterCount ) continue;
 				var seg = new MSegData( i, pts[i], pts[( i + 1 ) % pts.Count], d );
 				segDatas.Add( seg );
@@ -113,8 +113,8 @@ namespace meldefen
 
 		/// <summary>
 		/// The part of the path from `from` to `to` (both taken at their closest points on the path),
-		/// walking with the path's direction when forward, against it otherwise. On an open path the
-		/// walk stops at the end it meets; on a closed one it goes round the seam.
+		/// walking with the path's direction when forward, against it otherwise. On an open path a `to`
+		/// lying behind the walk gives the from point alone; on a closed one the walk goes round the seam.
 		/// </summary>
 		public MPath WalkAndTake( Vector3 from, Vector3 to, bool forward )
 		{

@@ -7,13 +7,11 @@ namespace meldefen
 	/// </summary>
 	public class MPointData
 	{
-		public int index;
 		public Vector3 pos;
 		public float dist;
 
-		public MPointData( int index, Vector3 pos, float dist )
+		public MPointData( Vector3 pos, float dist )
 		{
-			this.index = index;
 			this.pos = pos;
 			this.dist = dist;
 		}

@@ -22,13 +22,10 @@ namespace meldefen
 			this.stepZ = stepZ;
 		}
 
-		public int countX => stepX > 0f ? Mathf.FloorToInt( size / stepX + 0.0001f ) : 0;
-		public int countZ => stepZ > 0f ? Mathf.FloorToInt( size / stepZ + 0.0001f ) : 0;
-
 		/// <summary> Every node, row by row along X, rows following each other along Z. </summary>
 		public List<Vector3> GetNodesFlat()
 		{
-			int nx = countX, nz = countZ;
+			int nx = Count( stepX ), nz = Count( stepZ );
 			var output = new List<Vector3>( nx * nz );
 			// the nodes are centred as a block, so the grid is symmetric about center
 			var x0 = center.x - ( nx - 1 ) * stepX * 0.5f;
@@ -38,5 +35,7 @@ namespace meldefen
 				output.Add( new Vector3( x0 + ix * stepX, center.y, z0 + iz * stepZ ) );
 			return output;
 		}
+
+		int Count( float step ) => step > 0f ? Mathf.FloorToInt( size / step + 0.0001f ) : 0;
 	}
 }

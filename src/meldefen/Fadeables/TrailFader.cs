@@ -34,7 +34,7 @@ namespace meldefen.Fadeables
 		void FadeTo(float target, float duration)
 		{
 			targetT = target;
-			speed = duration > 0f ? 1f / duration : float.PositiveInfinity;
+			speed = duration > 0f ? 1f / duration : float.MaxValue;
 		}
 
 		void Awake()

@@ -6,12 +6,12 @@ namespace meldefen.Math3d
 	public static class Queries
 	{
 		/// <summary>
-		/// Bounds of every mesh under go (go's own included), in go's local space: the offsets from
-		/// its pivot, so bounds.min.y is how far the lowest vertex sits below (or above) the pivot.
+		/// Bounds of every mesh under go (go's own included), on the world axes but as offsets from go's
+		/// pivot, so bounds.min.y is how far the lowest vertex sits below (or above) the pivot.
 		/// </summary>
 		public static Bounds GetBoundsForMeshHierarchy( GameObject go )
 		{
-			var root = go.transform;
+			var pivot = go.transform.position;
 			var bounds = new Bounds();
 			var any = false;
 			foreach( var mf in go.GetComponentsInChildren<MeshFilter>() )
@@ -20,7 +20,7 @@ namespace meldefen.Math3d
 				if( mesh == null ) continue;
 				foreach( var v in mesh.vertices )
 				{
-					var p = root.InverseTransformPoint( mf.transform.TransformPoint( v ) );
+					var p = mf.transform.TransformPoint( v ) - pivot;
 					if( any ) bounds.Encapsulate( p );
 					else bounds = new Bounds( p, Vector3.zero );
 					any = true;

@@ -23,7 +23,7 @@ namespace meldefen.Regiments
 		public void FadeTo(bool show, float duration)
 		{
 			targetAlpha = show ? 1f : 0f;
-			fadeSpeed = duration > 0f ? 1f / duration : float.PositiveInfinity;
+			fadeSpeed = duration > 0f ? 1f / duration : float.MaxValue;
 			if (show) ShowChildren(true);
 		}
 

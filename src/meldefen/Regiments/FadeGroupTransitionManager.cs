@@ -13,8 +13,6 @@ namespace meldefen.Regiments
 
 		public float transitionTime = 0.3f;
 
-		public FadeGroup current;
-
 		public void TransitionTo(FadeGroup group)
 		{
 			if (group == null) return;
@@ -24,7 +22,6 @@ namespace meldefen.Regiments
 				if (other != group && other.isShown) other.FadeTo(false, transitionTime);
 			}
 			group.FadeTo(true, transitionTime);
-			current = group;
 		}
 	}
 }

@@ -30,33 +30,16 @@ namespace meldefen.Mapping.Markup
 			var shapes = new List<MShape>();
 			foreach( var outline in paths )
 			{
-				if( settings.includeHoles && paths.Any( o => o != outline && IsInside( outline.First, o ) ) )
+				if( settings.includeHoles && paths.Any( o => o != outline && MShape.IsInsideXZ( o.points, outline.First ) ) )
 					continue;
 
 				var holes = settings.includeHoles
-					? paths.Where( h => h != outline && IsInside( h.First, outline ) ).ToList()
+					? paths.Where( h => h != outline && MShape.IsInsideXZ( outline.points, h.First ) ).ToList()
 					: new List<MPath>();
 				shapes.Add( new MShape( outline, holes ) );
 			}
 
 			return shapes;
-		}
-
-		/// <summary>
-		/// Even-odd test of the point against the closed path, in XZ.
-		/// </summary>
-		static bool IsInside( Vector3 point, MPath path )
-		{
-			var pts = path.points;
-			bool inside = false;
-			for( int i = 0, j = pts.Count - 1; i < pts.Count; j = i++ )
-			{
-				if( ( pts[i].z > point.z ) != ( pts[j].z > point.z ) &&
-				    point.x < ( pts[j].x - pts[i].x ) * ( point.z - pts[i].z ) / ( pts[j].z - pts[i].z ) + pts[i].x )
-					inside = !inside;
-			}
-
-			return inside;
 		}
 	}
 }

@@ -3,6 +3,5 @@ namespace meldefen.Regiments.Commanders
     /// <summary> The commander a player's platoons answer to. </summary>
     public class Commander
     {
-        public string name = "Commander";
     }
 }

@@ -69,7 +69,7 @@ namespace meldefen.Regiments.InstancedDrawers
 
         public void UnregisterClear(int id) => clearHandlers.Remove(id);
 
-        public void ClearRecords()
+        private void ClearRecords()
         {
             foreach (var batch in batches) batch.Release();
             batches.Clear();
