@@ -67,7 +67,7 @@ namespace meldefen.Math3d
 
 		internal static float MeanHeight( List<Vector3> points )
 		{
-			return points.Count == 0 ? 0 : points.Average( p => p.y );
+			return Queries.GetCenterOfMass( points ).y;
 		}
 
 		static List<MShape> Solve( ClipType type, PathsD subjects, PathsD clips, float y )

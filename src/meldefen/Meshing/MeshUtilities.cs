@@ -62,15 +62,9 @@ namespace meldefen.Meshing
 		private static float DistanceToRingXZ( List<Vector3> ring, Vector3 p )
 		{
 			var best = float.MaxValue;
-			var q = new Vector2( p.x, p.z );
+			var q = p._XZ();
 			for( var i = 0; i < ring.Count; i++ )
-			{
-				var a = new Vector2( ring[i].x, ring[i].z );
-				var b = new Vector2( ring[( i + 1 ) % ring.Count].x, ring[( i + 1 ) % ring.Count].z );
-				var ab = b - a;
-				var t = ab.sqrMagnitude > 0 ? Mathf.Clamp01( Vector2.Dot( q - a, ab ) / ab.sqrMagnitude ) : 0;
-				best = Mathf.Min( best, Vector2.Distance( q, a + ab * t ) );
-			}
+				best = Mathf.Min( best, Vector3.Distance( q, Math3d.Queries.ProjectPointOnSegment( ring[i]._XZ(), ring[( i + 1 ) % ring.Count]._XZ(), q ) ) );
 			return best;
 		}
 	}
