@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// The host's part: puts the named component on a new GameObject, enters play mode, steps frames
 /// (pressing the given keys), draws gizmos with the object selected, then calls each named method
-/// as the inspector does. Everything the console and the gizmos show is printed.
+/// as the inspector does, a frame apart. Everything the console and the gizmos show is printed.
 /// Usage: dotnet run --project example -- Component [Method ...] [--frames N] [--key K ...]
 /// </summary>
 static class Program
@@ -50,6 +50,8 @@ static class Program
 		Host.DrawGizmos(go);
 		foreach (string method in names.Skip(1))
 		{
+			// Inspector clicks come in separate frames.
+			if (method != names[1]) Host.Step(0.02f);
 			Console.WriteLine("-- " + method);
 			if (!Invoke(comp, method))
 			{

@@ -7,7 +7,7 @@ using UnityEngine;
 public static class GizmoText
 {
 	/// <summary>
-	/// Draws text at worldTransform; offsetPerc raises the label by that percentage of its font size.
+	/// Draws text at worldTransform; offsetPerc raises the label by that many pixels.
 	/// </summary>
 	public static void DrawText(string text, Vector3 worldTransform, Color color, int size = 12, float offsetPerc = 0f)
 	{
@@ -15,7 +15,7 @@ public static class GizmoText
 		style.fontSize = size;
 		style.normal.textColor = color;
 		style.alignment = TextAnchor.MiddleCenter;
-		style.contentOffset = new Vector2(0f, -size * offsetPerc / 100f);
+		style.contentOffset = new Vector2(0f, -offsetPerc);
 		Handles.Label(worldTransform, text, style);
 	}
 }

@@ -185,7 +185,10 @@ public class CoreTests
 		Host.EnterPlayMode();
 		Host.Step();
 		Play.Call(subs, "SpawnSubs");
+		Host.Step();
+		foreach (var s in subs.GetComponentsInChildren<Subscriber>()) s.someVal = -1;
 		Play.Call(subs, "Subscribe");
+		Assert.Equal(3, subs.GetComponentsInChildren<Subscriber>().Count(s => s.someVal >= 0));
 		System.Func<int> loadAndCount = () =>
 		{
 			foreach (var s in subs.GetComponentsInChildren<Subscriber>()) s.someVal = -1;

@@ -179,7 +179,9 @@ public class RenderingTests
 		Assert.Equal(-0.5f, a.GetFloat("rt"));
 		Host.Step(1f, 30);
 		Assert.Equal(1.7f, a.transform.position.z, 3);
-		Assert.Contains("\"Right: -1.0\"", Play.Capture(() => Host.DrawGizmos()));
+		var labels = Play.Capture(() => Host.DrawGizmos());
+		Assert.Contains("\"Right: -1.0\"", labels);
+		Assert.Equal(new[] { -64f, -52f, -40f, -30f, -20f, -10f }, Play.Lines(labels).Where(l => l.StartsWith("Handles.Label")).Select(l => float.Parse(l.Split("offset=(")[1].Split(", ")[1].TrimEnd(')'))));
 		Host.PressKey(KeyCode.J);
 		Host.Step(0.02f);
 		Assert.Equal(0.034f, a.transform.position.z, 3);

@@ -21,6 +21,11 @@ namespace meldefen
 		public int count => behaviours.Count;
 
 		/// <summary>
+		/// Whether the scene is set up, read without creating the updater.
+		/// </summary>
+		public static bool isSetUp => (_active != null ? _active : FindObjectOfType<SceneBehaviourUpdater>())?.isSceneSetUp == true;
+
+		/// <summary>
 		/// A behaviour that comes after the scene's set-up is set up at once.
 		/// </summary>
 		public void Register(SceneBehaviour beh)

@@ -64,7 +64,7 @@ namespace meldefen.Regiments
             int kAccumulation = exclusive ? kExclusive : kInclusive;
 
             // Perform initial scan
-            computeShader.SetBuffer(kAccumulation, inputID, countBuffer);
+            computeShader.SetBuffer(kAccumulation, inputID, inputBuffer);
             computeShader.SetBuffer(kAccumulation, resultID, resultBuffer);
             computeShader.Dispatch(kAccumulation, groupCount, 1, 1);
 

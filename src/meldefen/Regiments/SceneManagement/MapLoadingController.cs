@@ -31,7 +31,7 @@ namespace meldefen.Regiments.SceneManagement
 			add
 			{
 				sceneSetUpOrLater += value;
-				if (_active != null && !_active.loading && SceneBehaviourUpdater.active.sceneSetUp) value();
+				if (!isLoading && SceneBehaviourUpdater.isSetUp) value();
 			}
 			remove { sceneSetUpOrLater -= value; }
 		}
