@@ -30,7 +30,7 @@ public class TEST_MotionVectors : SceneBehaviour
 		base.OnSceneSetUp();
 		motionMPB = new MaterialPropertyBlock();
 
-		// The block is assigned once here, while SceneUpdate changes the local block each frame.
+		// The renderer keeps a copy of the block, so SceneUpdate sets it again each frame.
 		mrNonInstanced.SetPropertyBlock(motionMPB);
 
 		// create RT for debugging
@@ -59,6 +59,7 @@ public class TEST_MotionVectors : SceneBehaviour
 
 		// X oscillates between 0 and dist at a rate of speed units per second.
 		var operating = Mathf.PingPong(Time.time * speed, dist);
+		var previousM = mrNonInstanced.transform.localToWorldMatrix;
 		foreach (var tr in trsToMove)
 		{
 			tr.position = tr.position.CopySetX(operating);
@@ -75,8 +76,9 @@ public class TEST_MotionVectors : SceneBehaviour
 
 		// set properties for previous mvp calc
 		motionMPB.SetMatrix("_PreviousVP", cam.previousViewProjectionMatrix);
-		motionMPB.SetMatrix("_PreviousM", mrNonInstanced.transform.localToWorldMatrix);
+		motionMPB.SetMatrix("_PreviousM", previousM);
 		motionMPB.SetMatrix("_NonJitteredVP", vp);
+		mrNonInstanced.SetPropertyBlock(motionMPB);
 	}
 
 	protected virtual void OnGUI() 

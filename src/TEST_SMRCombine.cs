@@ -15,14 +15,14 @@ public class TEST_SMRCombine : MonoBehaviour
     private Mesh CombineSMRs()
     {
         Mesh mesh = new Mesh();
-        // Each source mesh is copied with uv4 set to 0 and merged using an identity transform.
+        // Each source mesh is copied with uv4 set to its index and merged using an identity transform.
         CombineInstance[] meshes = new CombineInstance[sourceSMRs.Count];
 
         for (int i = 0; i < sourceSMRs.Count; i++)
         {
             CombineInstance ci = new CombineInstance
             {
-                mesh = GetMeshForCombining(sourceSMRs[i], 0),
+                mesh = GetMeshForCombining(sourceSMRs[i], i),
                 transform = Matrix4x4.identity
             };
 

@@ -194,6 +194,9 @@ public class MapTests
 		}
 		Assert.Contains( "IsConnected: True", Connected( 2 ) );
 		Assert.Contains( "IsConnected: False", Connected( 3 ) );
+		npa.links.Add( new NodeLink { vertexA = n[2], vertexB = n[3] } );
+		n[2].gameObject.AddComponent<InitialAllegianceComponent>().side = eSides.Red;
+		Assert.Contains( "IsConnected: False", Connected( 3 ) );
 		mid.side = eSides.Red;
 		Assert.Contains( "IsConnected: False", Connected( 2 ) );
 	}

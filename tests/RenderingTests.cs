@@ -69,8 +69,13 @@ public class RenderingTests
 		meldefen.Regiments.SceneManagement.MapLoadingController.active.LoadMap(null, null, null);
 		Assert.Equal(3, Step("mesh=box count=20", 3));
 		Assert.Equal(130, calls);
+		meldefen.Regiments.SceneManagement.MapLoadingController.active.LoadMap(null, null, null);
+		Assert.Equal(3, Step("mesh=box count=20", 3));
+		int objects = Object.FindObjectsOfType<Transform>().Length;
 		t.enabled = false;
 		Assert.Equal(0, Step("mesh=box"));
+		t.enabled = true;
+		Assert.Equal(objects, Object.FindObjectsOfType<Transform>().Length);
 	}
 
 	[Fact]
@@ -98,7 +103,7 @@ public class RenderingTests
 		Play.Set(Play.On<TEST_MVinstancedMeshRenderer>(), "mesh", M("m"));
 		var t = Play.On<TEST_MotionVectors>();
 		t.mrNonInstanced = Part("nr");
-		t.trsToMove = new List<Transform> { GO("a").transform };
+		t.trsToMove = new List<Transform> { t.mrNonInstanced.transform };
 		cam.gameObject.AddComponent<TEST_GetCameraMRT>().cam = cam;
 		Host.EnterPlayMode();
 		var o = Play.Capture(() => Host.Step(0.5f));
@@ -107,6 +112,9 @@ public class RenderingTests
 		Assert.Equal(1, Count(o, "GUI.DrawTexture"));
 		Host.PressKey(KeyCode.J);
 		Assert.Equal(2, Step("GUI.DrawTexture"));
+		var mpb = new MaterialPropertyBlock();
+		t.mrNonInstanced.GetPropertyBlock(mpb);
+		Assert.Equal(5f, mpb.GetMatrix("_PreviousM").m03);
 		var cb = Play.On<TEST_CommandBuffer>();
 		bool Listens() => Camera.onPreCull?.GetInvocationList().Any(d => d.Target == (object)cb) == true;
 		Assert.True(Listens());

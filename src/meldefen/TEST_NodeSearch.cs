@@ -121,9 +121,8 @@ namespace meldefen
 				if( explored.Contains( otherRecord ) ) continue;
 				if( NodeViableCheck != null && !NodeViableCheck( otherRecord ) ) continue;
 
-				// The viability check is passed as null on recursion, so it filters only the start
-				// node's direct neighbours.
-				ExploreNode( otherRecord, target, explored, ref isConnected, null );
+				// The viability check is passed on, so every node on the way must pass it.
+				ExploreNode( otherRecord, target, explored, ref isConnected, NodeViableCheck );
 				if( isConnected ) break;
 			}
 		}

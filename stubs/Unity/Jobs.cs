@@ -89,6 +89,7 @@ namespace UnityEngine.Jobs
 
 		List<Transform> L => list ?? throw new InvalidOperationException("The TransformAccessArray has been deallocated or was never allocated");
 		public int length => L.Count;
+		public bool isCreated => list != null;
 		public void Add(Transform transform) => L.Add(transform);
 
 		public void RemoveAtSwapBack(int index)

@@ -147,6 +147,7 @@ namespace UnityEngine
 
 		/// <summary>Keeps a copy of the block's values (a later change to the block is not seen until set again).</summary>
 		public void SetPropertyBlock(MaterialPropertyBlock properties) => _block = properties?.Clone();
+		public void GetPropertyBlock(MaterialPropertyBlock dest) => dest.values = new Dictionary<int, object>(_block?.values ?? new Dictionary<int, object>());
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -33,6 +33,7 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) => Set(name, value);
 		public void SetMatrix(string name, Matrix4x4 value) => Set(name, value);
+		public Matrix4x4 GetMatrix(string name) => values.TryGetValue(Shader.PropertyToID(name), out object v) ? (Matrix4x4)v : Matrix4x4.identity;
 		public void SetBuffer(string name, ComputeBuffer value) => Set(name, value);
 	}
 

@@ -30,6 +30,7 @@ namespace meldefen.Regiments
             // Release previous buffers
             if (inputBuffer != null) inputBuffer.Release();
             if (resultBuffer != null) resultBuffer.Release();
+            if (argBuffer != null) argBuffer.Release();
 
             // Build input data and buffers
             inputSequence = new int[count];
@@ -85,6 +86,13 @@ namespace meldefen.Regiments
             ComputeBuffer.CopyCount(resultBuffer, argBuffer, 0);
             argBuffer.GetData(args);
             bufferCount = args[0];
+        }
+
+        private void OnDestroy()
+        {
+            if (inputBuffer != null) inputBuffer.Release();
+            if (resultBuffer != null) resultBuffer.Release();
+            if (argBuffer != null) argBuffer.Release();
         }
     }
 }

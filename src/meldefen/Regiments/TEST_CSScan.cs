@@ -27,6 +27,8 @@ namespace meldefen.Regiments
         {
             if (inputBuffer != null) inputBuffer.Release();
             if (resultBuffer != null) resultBuffer.Release();
+            if (countBuffer != null) countBuffer.Release();
+            if (auxBuffer != null) auxBuffer.Release();
 
             inputSequence = new int[100];
 
@@ -47,6 +49,14 @@ namespace meldefen.Regiments
             Execute(csScan, inputSequence.Length, exclusive);
 
             resultBuffer.GetData(outputSequence);
+        }
+
+        private void OnDestroy()
+        {
+            if (inputBuffer != null) inputBuffer.Release();
+            if (resultBuffer != null) resultBuffer.Release();
+            if (countBuffer != null) countBuffer.Release();
+            if (auxBuffer != null) auxBuffer.Release();
         }
 
         private void Execute(ComputeShader computeShader, int count, bool exclusive = true)

@@ -35,6 +35,11 @@ namespace meldefen.Regiments
             buffer.EndWrite<float>(100);
         }
 
+        private void OnDestroy()
+        {
+            if (buffer != null) buffer.Release();
+        }
+
         private void DoWrite()
         {
             values = buffer.BeginWrite<float>(0, 100);

@@ -77,9 +77,11 @@ namespace meldefen.Regiments
         protected virtual void OnDisable()
         {
             isEnabled = false;
-            // Disposed without checking it was created; in OnEnable it is created only if draw
-            // data was ready.
+            // In OnEnable nothing is created or registered unless draw data was ready.
+            if (!transformAccArr.isCreated) return;
             transformAccArr.Dispose();
+            // The next OnEnable makes the grid anew.
+            foreach (var tr in transforms) Destroy(tr.gameObject);
 
             if (Application.isPlaying)
             {
@@ -91,10 +93,9 @@ namespace meldefen.Regiments
         protected virtual void RecordsClearedHandler()
         {
             // Once records are cleared the batch is gone; the next pre-draw registers a new one.
+            // The handler stays registered for later clears.
             drawBatch = null;
             hasDrawBatch = false;
-
-            DrawManager.active.UnregisterClear(FAId_2);
         }
 
         protected virtual void PreDrawUpdateHandler()

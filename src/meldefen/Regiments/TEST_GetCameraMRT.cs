@@ -22,6 +22,11 @@ public class TEST_GetCameraMRT : MonoBehaviour {
         rt0.Create();
     }
 
+    void OnDestroy() {
+        if ( rt != null ) rt.Release();
+        if ( rt0 != null ) rt0.Release();
+    }
+
     void OnPostRender() {
         // OnPostRender only runs when this component sits on a camera.
         Graphics.Blit(cam.activeTexture, rt, blitMat);

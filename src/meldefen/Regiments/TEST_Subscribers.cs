@@ -21,13 +21,13 @@ namespace meldefen.Regiments
         public event Action<bool> SomeEvent;
 
         /// <summary>
-        /// Respawns from scratch; destroys the previous Subscriber components first so repeat calls
+        /// Respawns from scratch; destroys the previous Subscriber objects first so repeat calls
         /// don't pile up.
         /// </summary>
         private void
         SpawnSubs() {
             if (subscribers == null) subscribers = new List<Subscriber>();
-            subscribers.ForEach(s => { Destroy(s); return; });
+            subscribers.ForEach(s => { Destroy(s.gameObject); return; });
             subscribers.Clear();
             for (int i = 0; i < subCount; i++) {
                 GameObject subGO = new GameObject($"sub_{i}");
