@@ -26,14 +26,12 @@ namespace meldefen.Regiments
                         float mid = (near + far) * 0.5f;
                         if (HeightAbove(ray.GetPoint(mid)) > 0) near = mid; else far = mid;
                     }
-                    return OnGround(ray.GetPoint(far));
+                    return MapHeightQueries.GetGroundPosition(ray.GetPoint(far));
                 }
-                return OnGround(ray.GetPoint(MAX_RANGE));
+                return MapHeightQueries.GetGroundPosition(ray.GetPoint(MAX_RANGE));
             }
         }
 
         static float HeightAbove(Vector3 p) => p.y - MapHeightQueries.GetHeightAt(p);
-
-        static Vector3 OnGround(Vector3 p) => new Vector3(p.x, MapHeightQueries.GetHeightAt(p), p.z);
     }
 }

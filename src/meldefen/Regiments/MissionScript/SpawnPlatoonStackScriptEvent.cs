@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using meldefen.Regiments.Platoons;
-using UnityEngine;
 
 namespace meldefen.Regiments.MissionScript
 {
