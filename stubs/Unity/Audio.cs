@@ -22,13 +22,13 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			Screenout.Line($"AudioSource.Play {Screenout.N(gameObject)} clip={Screenout.N(clip)} mixer={Screenout.N(outputAudioMixerGroup)}");
+			Screenout.Line($"AudioSource.Play {Screenout.NameOf(gameObject)} clip={Screenout.NameOf(clip)} mixer={Screenout.NameOf(outputAudioMixerGroup)}");
 			playing = clip != null; startTime = Time.time;
 		}
 
 		public void Stop()
 		{
-			Screenout.Line($"AudioSource.Stop {Screenout.N(gameObject)} clip={Screenout.N(clip)}");
+			Screenout.Line($"AudioSource.Stop {Screenout.NameOf(gameObject)} clip={Screenout.NameOf(clip)}");
 			playing = false;
 		}
 	}

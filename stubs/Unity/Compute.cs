@@ -30,21 +30,21 @@ namespace UnityEngine
 			data = new byte[count * stride];
 		}
 
-		byte[] D => data ?? throw new InvalidOperationException("ComputeBuffer has been released");
+		byte[] LiveData => data ?? throw new InvalidOperationException("ComputeBuffer has been released");
 
 		public void SetData<T>(T[] data) where T : struct => SetData(data, 0, 0, data.Length);
 
 		/// <summary>Copies count elements; computeBufferStartIndex counts elements of T.</summary>
 		public void SetData<T>(T[] data, int managedBufferStartIndex, int computeBufferStartIndex, int count) where T : struct
-			=> MemoryMarshal.AsBytes(data.AsSpan(managedBufferStartIndex, count)).CopyTo(D.AsSpan(computeBufferStartIndex * Unsafe.SizeOf<T>()));
+			=> MemoryMarshal.AsBytes(data.AsSpan(managedBufferStartIndex, count)).CopyTo(LiveData.AsSpan(computeBufferStartIndex * Unsafe.SizeOf<T>()));
 
 		public void GetData<T>(T[] data) where T : struct => GetData(data, 0, 0, data.Length);
 
 		public void GetData<T>(T[] data, int managedBufferStartIndex, int computeBufferStartIndex, int count) where T : struct
 		{
 			int size = Unsafe.SizeOf<T>(), from = computeBufferStartIndex * size;
-			int n = Math.Min(count, (D.Length - from) / size) * size;
-			D.AsSpan(from, n).CopyTo(MemoryMarshal.AsBytes(data.AsSpan(managedBufferStartIndex, count)));
+			int n = Math.Min(count, (LiveData.Length - from) / size) * size;
+			LiveData.AsSpan(from, n).CopyTo(MemoryMarshal.AsBytes(data.AsSpan(managedBufferStartIndex, count)));
 		}
 
 		/// <summary>A writable view of count elements from computeBufferStartIndex, written back by EndWrite.</summary>
@@ -68,11 +68,11 @@ namespace UnityEngine
 		/// <summary>Writes src's append/counter value as a uint at dstOffsetBytes in dst.</summary>
 		public static void CopyCount(ComputeBuffer src, ComputeBuffer dst, int dstOffsetBytes)
 		{
-			_ = src.D;
-			BitConverter.TryWriteBytes(dst.D.AsSpan(dstOffsetBytes, 4), src.counter);
+			_ = src.LiveData;
+			BitConverter.TryWriteBytes(dst.LiveData.AsSpan(dstOffsetBytes, 4), src.counter);
 		}
 
-		internal uint ReadUInt(int byteOffset) => BitConverter.ToUInt32(D, byteOffset);
+		internal uint ReadUInt(int byteOffset) => BitConverter.ToUInt32(LiveData, byteOffset);
 
 		public void Release() => data = null;
 		public void Dispose() => Release();
@@ -95,19 +95,19 @@ namespace UnityEngine
 			return k >= 0 ? k : throw new ArgumentException($"Kernel '{name}' not found.");
 		}
 
-		string K(int kernel) => kernel >= 0 && kernel < kernels.Count ? kernels[kernel] : throw new ArgumentException($"Kernel index ({kernel}) out of range");
+		string KernelName(int kernel) => kernel >= 0 && kernel < kernels.Count ? kernels[kernel] : throw new ArgumentException($"Kernel index ({kernel}) out of range");
 
 		public void GetKernelThreadGroupSizes(int kernelIndex, out uint x, out uint y, out uint z)
 		{
-			K(kernelIndex);
+			KernelName(kernelIndex);
 			x = threadGroupSize[0]; y = threadGroupSize[1]; z = threadGroupSize[2];
 		}
 
 		public void SetBuffer(int kernelIndex, string name, ComputeBuffer buffer) => SetBuffer(kernelIndex, Shader.PropertyToID(name), buffer);
-		public void SetBuffer(int kernelIndex, int nameID, ComputeBuffer buffer) { K(kernelIndex); buffers[(kernelIndex, nameID)] = buffer; }
+		public void SetBuffer(int kernelIndex, int nameID, ComputeBuffer buffer) { KernelName(kernelIndex); buffers[(kernelIndex, nameID)] = buffer; }
 		public void SetInt(string name, int val) => values[Shader.PropertyToID(name)] = val;
 
 		public void Dispatch(int kernelIndex, int threadGroupsX, int threadGroupsY, int threadGroupsZ)
-			=> Screenout.Line($"ComputeShader.Dispatch {name} kernel={K(kernelIndex)} groups=({threadGroupsX}, {threadGroupsY}, {threadGroupsZ})");
+			=> Screenout.Line($"ComputeShader.Dispatch {name} kernel={KernelName(kernelIndex)} groups=({threadGroupsX}, {threadGroupsY}, {threadGroupsZ})");
 	}
 }

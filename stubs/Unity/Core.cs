@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class Object
 	{
 		static int nextId;
-		readonly int id = ++nextId;
+		int id = ++nextId;
 		string objName = "";
 		internal bool destroyed;
 
@@ -86,7 +86,7 @@ namespace UnityEngine
 			return (T)map[original];
 		}
 
-		void ResetId() { typeof(Object).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, ++nextId); destroyed = false; }
+		void ResetId() { id = ++nextId; destroyed = false; }
 
 		static GameObject CloneHierarchy(GameObject src, Dictionary<Object, Object> map)
 		{
@@ -110,8 +110,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in st.children.ToList())
 			{
-				GameObject cc = CloneHierarchy(child.gameObject, map);
-				cc.transform.SetParent(t, false);
+				CloneHierarchy(child.gameObject, map).transform.SetParent(t, false);
 			}
 			return go;
 		}
@@ -130,12 +129,10 @@ namespace UnityEngine
 			{
 				bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), true);
 				if (!engine && (!serialized || f.IsNotSerialized || f.IsInitOnly)) continue;
-				dst.SetField(f, Remap(f.GetValue(src), map));
+				f.SetValue(dst, Remap(f.GetValue(src), map));
 			}
 			if (src is Behaviour b) ((Behaviour)dst).enabledField = b.enabledField;
 		}
-
-		void SetField(FieldInfo f, object v) => f.SetValue(this, v);
 
 		static object Remap(object v, Dictionary<Object, Object> map)
 		{

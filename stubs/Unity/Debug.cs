@@ -1,16 +1,15 @@
 // Part of the stand-in for the Unity engine: the console (Debug) and the scene view's drawing (Gizmos, Handles).
-// Nothing is drawn: each call prints one line to standard output.
+// Nothing is drawn: each call prints one line to standard output (LogException adds the stack trace).
 using System;
 
 namespace UnityEngine
 {
 	public static class Debug
 	{
-		static void Out(string line) => Console.Out.WriteLine(line);
 		static string Text(object message) => message == null ? "Null" : message.ToString();
-		public static void Log(object message) => Out(Text(message));
-		public static void LogWarning(object message) => Out("Warning: " + Text(message));
-		public static void LogException(Exception e) => Out(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+		public static void Log(object message) => Screenout.Line(Text(message));
+		public static void LogWarning(object message) => Screenout.Line("Warning: " + Text(message));
+		public static void LogException(Exception e) => Screenout.Line(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 	}
 
 	/// <summary>Gizmos in world space: the points printed have Gizmos.matrix applied.</summary>
@@ -25,13 +24,13 @@ namespace UnityEngine
 			matrix = Matrix4x4.identity;
 		}
 
-		static Vector3 W(Vector3 p) => matrix.MultiplyPoint3x4(p);
+		static Vector3 World(Vector3 p) => matrix.MultiplyPoint3x4(p);
 		static void Out(string what) => Console.Out.WriteLine("Gizmos." + what + " " + color);
 
-		public static void DrawLine(Vector3 from, Vector3 to) => Out("DrawLine " + W(from) + " " + W(to));
-		public static void DrawRay(Vector3 from, Vector3 direction) => Out("DrawRay " + W(from) + " " + matrix.MultiplyVector(direction));
-		public static void DrawSphere(Vector3 center, float radius) => Out("DrawSphere " + W(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
-		public static void DrawWireCube(Vector3 center, Vector3 size) => Out("DrawWireCube " + W(center) + " " + size);
+		public static void DrawLine(Vector3 from, Vector3 to) => Out("DrawLine " + World(from) + " " + World(to));
+		public static void DrawRay(Vector3 from, Vector3 direction) => Out("DrawRay " + World(from) + " " + matrix.MultiplyVector(direction));
+		public static void DrawSphere(Vector3 center, float radius) => Out("DrawSphere " + World(center) + " r=" + radius.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture));
+		public static void DrawWireCube(Vector3 center, Vector3 size) => Out("DrawWireCube " + World(center) + " " + size);
 	}
 
 	public class GUIStyle

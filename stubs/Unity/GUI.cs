@@ -5,13 +5,13 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		static string R(Rect r) => $"({r.x}, {r.y}, {r.width}, {r.height})";
+		static string RectText(Rect r) => $"({r.x}, {r.y}, {r.width}, {r.height})";
 
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0)
-			=> Screenout.Line($"GUI.DrawTexture {R(position)} {Screenout.N(image)} {scaleMode}");
+			=> Screenout.Line($"GUI.DrawTexture {RectText(position)} {Screenout.NameOf(image)} {scaleMode}");
 
-		public static void Label(Rect position, string text) => Screenout.Line($"GUI.Label {R(position)} {text}");
-		public static void Box(Rect position, string text) => Screenout.Line($"GUI.Box {R(position)} {text}");
+		public static void Label(Rect position, string text) => Screenout.Line($"GUI.Label {RectText(position)} {text}");
+		public static void Box(Rect position, string text) => Screenout.Line($"GUI.Box {RectText(position)} {text}");
 	}
 
 	/// <summary>Holds its colours; the stand-in keeps no trail points (nothing is drawn).</summary>

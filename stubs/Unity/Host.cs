@@ -202,16 +202,13 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale { get; set; } = 1;
-		public static int frameCount { get; private set; }
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0;
-			frameCount = 0;
+			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0;
 			timeScale = 1;
 		}
 
@@ -220,9 +217,7 @@ namespace UnityEngine
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			unscaledTime += dt;
 			realtimeSinceStartup += dt;
-			frameCount++;
 		}
 	}
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Unity.Collections
 {
@@ -25,9 +24,9 @@ namespace Unity.Collections
 
 		public NativeArray(T[] array, Allocator allocator) => m_Array = (T[])array.Clone();
 
-		T[] A => m_Array ?? throw new ObjectDisposedException("The NativeArray has been deallocated or was never allocated");
-		public T this[int index] { get => A[index]; set => A[index] = value; }
-		public int Length => A.Length;
+		T[] LiveArray => m_Array ?? throw new ObjectDisposedException("The NativeArray has been deallocated or was never allocated");
+		public T this[int index] { get => LiveArray[index]; set => LiveArray[index] = value; }
+		public int Length => LiveArray.Length;
 
 		public void Dispose()
 		{
@@ -35,9 +34,9 @@ namespace Unity.Collections
 			m_Array = null;
 		}
 
-		public static void Copy(NativeArray<T> src, T[] dst) => Array.Copy(src.A, dst, src.Length);
+		public static void Copy(NativeArray<T> src, T[] dst) => Array.Copy(src.LiveArray, dst, src.Length);
 
-		public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)A).GetEnumerator();
+		public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)LiveArray).GetEnumerator();
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 	}
 }
@@ -87,21 +86,21 @@ namespace UnityEngine.Jobs
 
 		public TransformAccessArray(int capacity, int desiredJobCount = -1) => list = new List<Transform>(capacity);
 
-		List<Transform> L => list ?? throw new InvalidOperationException("The TransformAccessArray has been deallocated or was never allocated");
-		public int length => L.Count;
+		List<Transform> LiveList => list ?? throw new InvalidOperationException("The TransformAccessArray has been deallocated or was never allocated");
+		public int length => LiveList.Count;
 		public bool isCreated => list != null;
-		public void Add(Transform transform) => L.Add(transform);
+		public void Add(Transform transform) => LiveList.Add(transform);
 
 		public void RemoveAtSwapBack(int index)
 		{
-			int last = L.Count - 1;
+			int last = LiveList.Count - 1;
 			list[index] = list[last];
 			list.RemoveAt(last);
 		}
 
 		public void Dispose()
 		{
-			_ = L;
+			_ = LiveList;
 			list = null;
 		}
 	}

@@ -15,11 +15,11 @@ namespace UnityEngine
 		Vector2[] _uv = new Vector2[0], _uv2 = new Vector2[0], _uv4 = new Vector2[0];
 		int[][] _subs = { new int[0] };
 
-		public Vector3[] vertices { get => Cp(_vertices); set => _vertices = Cp(value); }
-		public Vector3[] normals { get => Cp(_normals); set => _normals = Cp(value); }
-		public Color[] colors { get => Cp(_colors); set => _colors = Cp(value); }
-		public Vector2[] uv { get => Cp(_uv); set => _uv = Cp(value); }
-		public Vector2[] uv4 { get => Cp(_uv4); set => _uv4 = Cp(value); }
+		public Vector3[] vertices { get => Copy(_vertices); set => _vertices = Copy(value); }
+		public Vector3[] normals { get => Copy(_normals); set => _normals = Copy(value); }
+		public Color[] colors { get => Copy(_colors); set => _colors = Copy(value); }
+		public Vector2[] uv { get => Copy(_uv); set => _uv = Copy(value); }
+		public Vector2[] uv4 { get => Copy(_uv4); set => _uv4 = Copy(value); }
 		public Bounds bounds { get; set; }
 		public int vertexCount => _vertices.Length;
 
@@ -27,10 +27,10 @@ namespace UnityEngine
 		public int[] triangles
 		{
 			get => _subs.SelectMany(s => s).ToArray();
-			set { _subs = new[] { Cp(value) }; RecalculateBounds(); }
+			set { _subs = new[] { Copy(value) }; RecalculateBounds(); }
 		}
 
-		static T[] Cp<T>(T[] a) => a == null ? new T[0] : (T[])a.Clone();
+		static T[] Copy<T>(T[] a) => a == null ? new T[0] : (T[])a.Clone();
 
 		public uint GetIndexCount(int submesh) => (uint)_subs[submesh].Length;
 
@@ -65,16 +65,16 @@ namespace UnityEngine
 			foreach (var s in _subs)
 				for (int i = 0; i + 2 < s.Length; i += 3)
 				{
-					int a = s[i], d = s[i + 1], e = s[i + 2];
-					Vector3 e1 = _vertices[d] - _vertices[a], e2 = _vertices[e] - _vertices[a];
-					Vector2 w1 = uvs[d] - uvs[a], w2 = uvs[e] - uvs[a];
+					int i0 = s[i], i1 = s[i + 1], i2 = s[i + 2];
+					Vector3 e1 = _vertices[i1] - _vertices[i0], e2 = _vertices[i2] - _vertices[i0];
+					Vector2 w1 = uvs[i1] - uvs[i0], w2 = uvs[i2] - uvs[i0];
 					float det = w1.x * w2.y - w2.x * w1.y;
 					if (Mathf.Abs(det) < 1e-12f) continue;
 					float r = 1f / det;
 					var sd = (e1 * w2.y - e2 * w1.y) * r;
 					var td = (e2 * w1.x - e1 * w2.x) * r;
-					t[a] += sd; t[d] += sd; t[e] += sd;
-					b[a] += td; b[d] += td; b[e] += td;
+					t[i0] += sd; t[i1] += sd; t[i2] += sd;
+					b[i0] += td; b[i1] += td; b[i2] += td;
 				}
 			var res = new Vector4[c];
 			for (int i = 0; i < c; i++)
@@ -93,9 +93,9 @@ namespace UnityEngine
 			var order = new List<int>();
 			foreach (var s in _subs) foreach (var i in s) if (map[i] < 0) { map[i] = order.Count; order.Add(i); }
 			for (int i = 0; i < map.Length; i++) if (map[i] < 0) { map[i] = order.Count; order.Add(i); }
-			T[] R<T>(T[] a) => a.Length == map.Length ? order.Select(i => a[i]).ToArray() : a;
-			_vertices = R(_vertices); _normals = R(_normals); _tangents = R(_tangents); _colors = R(_colors);
-			_uv = R(_uv); _uv2 = R(_uv2); _uv4 = R(_uv4);
+			T[] Reorder<T>(T[] a) => a.Length == map.Length ? order.Select(i => a[i]).ToArray() : a;
+			_vertices = Reorder(_vertices); _normals = Reorder(_normals); _tangents = Reorder(_tangents); _colors = Reorder(_colors);
+			_uv = Reorder(_uv); _uv2 = Reorder(_uv2); _uv4 = Reorder(_uv4);
 			_subs = _subs.Select(s => s.Select(i => map[i]).ToArray()).ToArray();
 		}
 
@@ -103,13 +103,13 @@ namespace UnityEngine
 		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true, bool hasLightmapData = false)
 		{
 			var cs = combine.Where(c => c.mesh != null).ToArray();
-			Matrix4x4 M(CombineInstance c) => useMatrices ? c.transform : Matrix4x4.identity;
+			Matrix4x4 MatrixOf(CombineInstance c) => useMatrices ? c.transform : Matrix4x4.identity;
 			T[] Cat<T>(Func<Mesh, T[]> get, Func<CombineInstance, T, T> map, T fill) => !cs.Any(c => get(c.mesh).Length > 0) ? new T[0]
 				: cs.SelectMany(c => get(c.mesh).Length == c.mesh.vertexCount ? get(c.mesh).Select(x => map(c, x)) : Enumerable.Repeat(fill, c.mesh.vertexCount)).ToArray();
 			Vector3 Dir(Matrix4x4 m, Vector3 d) => m.MultiplyVector(d).normalized;
-			var r = (Cat(m => m._vertices, (c, x) => M(c).MultiplyPoint3x4(x), default),
-				Cat(m => m._normals, (c, x) => Dir(M(c).inverse.transpose, x), default),
-				Cat(m => m._tangents, (c, x) => { var d = Dir(M(c), x); return new Vector4(d.x, d.y, d.z, x.w); }, default),
+			var r = (Cat(m => m._vertices, (c, x) => MatrixOf(c).MultiplyPoint3x4(x), default),
+				Cat(m => m._normals, (c, x) => Dir(MatrixOf(c).inverse.transpose, x), default),
+				Cat(m => m._tangents, (c, x) => { var d = Dir(MatrixOf(c), x); return new Vector4(d.x, d.y, d.z, x.w); }, default),
 				Cat(m => m._colors, (c, x) => x, Color.white), Cat(m => m._uv, (c, x) => x, default),
 				Cat(m => m._uv2, (c, x) => hasLightmapData ? new Vector2(x.x * c.lightmapScaleOffset.x + c.lightmapScaleOffset.z, x.y * c.lightmapScaleOffset.y + c.lightmapScaleOffset.w) : x, default),
 				Cat(m => m._uv4, (c, x) => x, default));
@@ -117,8 +117,7 @@ namespace UnityEngine
 			int baseV = 0;
 			foreach (var c in cs)
 			{
-				int b = baseV;
-				subs.Add(c.mesh._subs[Mathf.Clamp(c.subMeshIndex, 0, c.mesh._subs.Length - 1)].Select(i => i + b).ToArray());
+				subs.Add(c.mesh._subs[Mathf.Clamp(c.subMeshIndex, 0, c.mesh._subs.Length - 1)].Select(i => i + baseV).ToArray());
 				baseV += c.mesh.vertexCount;
 			}
 			(_vertices, _normals, _tangents, _colors, _uv, _uv2, _uv4) = r;

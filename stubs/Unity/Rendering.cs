@@ -9,7 +9,7 @@ namespace UnityEngine
 	static class Screenout
 	{
 		public static void Line(string s) => Console.Out.WriteLine(s);
-		public static string N(Object o) => o == null ? "null" : o.name;
+		public static string NameOf(Object o) => o == null ? "null" : o.name;
 	}
 
 	public class Shader : Object
@@ -74,13 +74,13 @@ namespace UnityEngine
 	public static class Graphics
 	{
 		public static void Blit(Texture source, RenderTexture dest, Material mat = null, int pass = -1)
-			=> Screenout.Line($"Graphics.Blit {Screenout.N(source)} -> {Screenout.N(dest)} material={Screenout.N(mat)}");
+			=> Screenout.Line($"Graphics.Blit {Screenout.NameOf(source)} -> {Screenout.NameOf(dest)} material={Screenout.NameOf(mat)}");
 
 		/// <summary>The instance count printed is read from the args buffer (the uint after the index count).</summary>
 		public static void DrawMeshInstancedIndirect(Mesh mesh, int submeshIndex, Material material, Bounds bounds, ComputeBuffer bufferWithArgs,
 			int argsOffset = 0, MaterialPropertyBlock properties = null, ShadowCastingMode castShadows = ShadowCastingMode.On,
 			bool receiveShadows = true, int layer = 0, Camera camera = null, LightProbeUsage lightProbeUsage = LightProbeUsage.BlendProbes)
-			=> Screenout.Line($"Graphics.DrawMeshInstancedIndirect mesh={Screenout.N(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
+			=> Screenout.Line($"Graphics.DrawMeshInstancedIndirect mesh={Screenout.NameOf(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
 
 		public static void ExecuteCommandBuffer(CommandBuffer buffer) => buffer.Execute();
 	}
@@ -232,7 +232,7 @@ namespace UnityEngine.Rendering
 		/// <summary>The instance count is read from the args buffer when the buffer is executed.</summary>
 		public void DrawMeshInstancedIndirect(Mesh mesh, int submeshIndex, Material material, int shaderPass, ComputeBuffer bufferWithArgs,
 			int argsOffset = 0, MaterialPropertyBlock properties = null)
-			=> commands.Add(() => $"DrawMeshInstancedIndirect mesh={Screenout.N(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
+			=> commands.Add(() => $"DrawMeshInstancedIndirect mesh={Screenout.NameOf(mesh)} count={bufferWithArgs.ReadUInt(argsOffset + 4)}");
 
 		internal void Execute()
 		{
