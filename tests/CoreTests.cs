@@ -129,11 +129,11 @@ public class CoreTests
 		rem.count = 4;
 		var pop = Play.On<TEST_SceneUpdaterPopulator>();
 		pop.count = 5;
-		var late = Play.On<Subscriber>();
+		var subscriber = Play.On<Subscriber>();
 		Host.EnterPlayMode();
 		Host.Step();
 		Assert.Equal(4 * 7 + 5 + 1, SceneBehaviourUpdater.active.count);
-		Assert.True(Play.Get<bool>(late, "_isSetUpDone"));
+		Assert.True(Play.Get<bool>(subscriber, "_isSetUpDone"));
 		Random.InitState(3);
 		Play.Call(rem, "Test");
 		Host.Step();
@@ -206,9 +206,8 @@ public class CoreTests
 	[Fact]
 	public void GizmoJobsDraw()
 	{
-		var scatter = Play.Add<TEST_Scatter>();
-		string line = Play.Capture(() => Host.DrawGizmos()).Trim();
-		Assert.StartsWith("Gizmos.DrawSphere", line);
+		Play.Add<TEST_Scatter>();
+		Assert.StartsWith("Gizmos.DrawSphere", Play.Capture(() => Host.DrawGizmos()).Trim());
 		var nav = Play.Add<TEST_NavMeshObstacle>();
 		nav.transform.position = new Vector3(1, 2, 3);
 		Assert.Equal("Gizmos.DrawWireCube (1.00, 2.00, 3.00) (50.00, 50.00, 50.00) " + Color.green, Play.Capture(() => Host.DrawGizmos()).Trim());

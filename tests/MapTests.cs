@@ -109,7 +109,7 @@ public class MapTests
 		Assert.Contains( "(25.00, 0.00, 10.00) \"0\"", o ); // the picked segment's index
 
 		// Smoothed, the square bulges to x = 112.5 mid-side.
-		var sd = Play.Add<meldefen.Regiments.TEST_MShapeDist>();
+		var sd = Play.Add<TEST_MShapeDist>();
 		sd.mapShape = Play.On<UrbanArea>();
 		Path<MapClosedPath>( sd.mapShape, 0, 0, 100, 0, 100, 100, 0, 100 );
 		sd.refPoint = At( 150, 0, 50 );

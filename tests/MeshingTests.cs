@@ -75,7 +75,7 @@ public class MeshingTests
 		Assert.Equal(1, dz.transform.childCount);
 		var go = dz.transform.GetChild(0).gameObject;
 		var mesh = go.GetComponent<MeshFilter>().sharedMesh;
-		Assert.Equal(8, go.layer);
+		Assert.Equal((int)eLayerInUnity.DeploymentArea, go.layer);
 		Assert.Same(mesh, go.GetComponent<MeshCollider>().sharedMesh);
 		Assert.All(mesh.vertices, v => Assert.Equal(50 + v.x / 10, v.y, 3));
 		Assert.Equal(Mathf.PI * 2500, Area(mesh), 10.0);

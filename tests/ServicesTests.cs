@@ -186,7 +186,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void SpringSettlesFasterThanRestoreCap()
+	public void SpringPeaksThenSettles()
 	{
 		var spring = new SpringSim(80, 0.1f, 40);
 		spring.AddShake(50, 0.05f);
