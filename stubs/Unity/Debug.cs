@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 
 		static Vector3 World(Vector3 p) => matrix.MultiplyPoint3x4(p);
-		static void Out(string what) => Console.Out.WriteLine("Gizmos." + what + " " + color);
+		static void Out(string what) => Screenout.Line("Gizmos." + what + " " + color);
 
 		public static void DrawLine(Vector3 from, Vector3 to) => Out("DrawLine " + World(from) + " " + World(to));
 		public static void DrawRay(Vector3 from, Vector3 direction) => Out("DrawRay " + World(from) + " " + matrix.MultiplyVector(direction));
@@ -58,7 +58,7 @@ namespace UnityEditor
 	public static class Handles
 	{
 		public static void Label(Vector3 position, string text, GUIStyle style) =>
-			Console.Out.WriteLine("Handles.Label " + position + " \"" + text + "\" size=" + style.fontSize + " " + style.normal.textColor +
+			Screenout.Line("Handles.Label " + position + " \"" + text + "\" size=" + style.fontSize + " " + style.normal.textColor +
 				(style.contentOffset.y != 0 ? " offset=" + style.contentOffset : ""));
 	}
 }
